@@ -1,0 +1,18 @@
+using UnityEngine;
+using System;
+
+public class Waypoint : MonoBehaviour, IComparable {
+		
+	/// <summary>
+	/// Name order sets route order for ThruPath.
+	/// </summary>
+	int IComparable.CompareTo(object obj) { 
+		Waypoint obj2 = (Waypoint)obj;
+		return String.Compare(name, obj2.name); 
+	}
+	
+	public Vector3 CurrentPosition {
+		get { return transform.position; }
+		set { transform.position = value; }
+	}
+}
