@@ -1,0 +1,55 @@
+// Stand-in for Unity: audio sources and clips (no sound: a clip plays for one second of game time
+// unless it loops), colliders and physics settings (nothing is simulated).
+namespace UnityEngine
+{
+	public sealed class AudioClip : Object
+	{
+		internal AudioClip() { }
+	}
+
+	public sealed class AudioSource : Component
+	{
+		float left;
+
+		public AudioClip clip { get; set; }
+		public bool loop { get; set; }
+		public float volume { get; set; } = 1;
+		public bool bypassEffects { get; set; }
+		public float dopplerLevel { get; set; } = 1;
+		public float maxDistance { get; set; } = 500;
+		public float panLevel { get; set; } = 1;
+
+		public bool isPlaying { get { return left > 0; } }
+
+		public void Play()
+		{
+			left = clip != null ? 1 : 0;
+		}
+
+		public void Stop()
+		{
+			left = 0;
+		}
+
+		internal void Tick( float dt )
+		{
+			if( left > 0 && !loop ) left -= dt;
+		}
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled { get; set; } = true;
+	}
+
+	public sealed class WheelCollider : Collider
+	{
+		public Vector3 center { get; set; }
+		public float radius { get; set; } = 0.5f;
+	}
+
+	public sealed class Physics
+	{
+		public static Vector3 gravity { get; set; } = new Vector3( 0, -9.81f, 0 );
+	}
+}
