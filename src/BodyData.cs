@@ -84,18 +84,18 @@ public class BodyData
 		{
 			DbgOutPut.DebugOutPutLog("ガレージ用ロードです");
 			int	iModelNo= no;
-			objRet	= GarageData.GetObject( iModelNo );
+			objRet	= GarageData.GetObject( iModelNo ) as GameObject;
 		}
 		else
 		{
 			DbgOutPut.DebugOutPutLog("レース用ロードです");
 			if( bPlayer )
 			{
-				objRet	= GameMainData.GetObject( 0);
+				objRet	= GameMainData.GetObject( 0) as GameObject;
 			}
 			else
 			{
-				objRet	= GameMainData.GetObject( 7 );
+				objRet	= GameMainData.GetObject( 7 ) as GameObject;
 			}
 		}
 		return objRet;

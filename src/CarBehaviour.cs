@@ -122,7 +122,7 @@ public class CarBehaviour : Model_Set {
 	public void UpdateEnginSe( bool bTouch ){
 		// Engine sound plays only from the countdown on, and only once the shift mute counter
 		// reaches zero. Init sets -1 so sound starts at once.
-		if ( ( ( int )SaveSystemData.GetNowPhase() >= ( int )SYSTEM_PHASE_NO.GAME_COUNTDOWN )
+		if ( ( ( int )SaveSystemData.GetNowPhase() >= ( int )SYSTEM_PHASE_NO.RACE_TOP )
 		&& ( fShiftSeCnt <= 0 ) ){
 			
 			float fUseFps				= fWheelRotRate;
@@ -724,10 +724,10 @@ public class CarBehaviour : Model_Set {
 		UpdateCarModel( );	//		モデルの更新
 
 		//	影を移動させる
-		if ( SaveSystemData.GetNowPhase() < SYSTEM_PHASE_NO.RACE_START ){
+		if ( SaveSystemData.GetNowPhase() < SYSTEM_PHASE_NO.RACE_TOP ){
 			shadow_null.transform.position = new Vector3( this.transform.position.x, 11.0f, this.transform.position.z );
 			shadow_obj.transform.eulerAngles = new Vector3( 90.0f, 90.0f + this.transform.eulerAngles.y, 0.0f );
-		}else if ( SaveSystemData.GetNowPhase() < SYSTEM_PHASE_NO.RACE_END ){
+		}else if ( SaveSystemData.GetNowPhase() < SYSTEM_PHASE_NO.RACE_ED_WINNER ){
 			shadow_null.transform.position = new Vector3( this.transform.position.x, 0.5f, this.transform.position.z + 80.0f );
 			shadow_obj.transform.eulerAngles = new Vector3( 90.0f, 90.0f, 0.0f );
 		}else{

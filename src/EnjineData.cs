@@ -69,15 +69,15 @@ public static class EnjineData
 	{
 		GameObject obj = null;
 		SYSTEM_PHASE_NO phase = SaveSystemData.GetNowPhase();
-		if (phase >= SYSTEM_PHASE_NO.STORY_INGELGATE && phase <= SYSTEM_PHASE_NO.STORY_CARSELECT)
+		if (phase >= SYSTEM_PHASE_NO.TITLE && phase <= SYSTEM_PHASE_NO.ENTRY)
 		{
 			// Garage objects for engines sit after the CAR_MAX car slots.
-			int objNo = no + (int)CHARA_NO.CAR_MAX;
-			obj = GarageData.GetObject( objNo );
+			int objNo = no + (int)OBJECT_TYPE.CAR_MAX;
+			obj = GarageData.GetObject( objNo ) as GameObject;
 		}
 		else
 		{
-			obj = GameMainData.GetObject( (int)CHARA_NO.PLAYER_CAR );
+			obj = GameMainData.GetObject( (int)GAME_MAIN_TYPE.PLAYER_ENJINE ) as GameObject;
 		}
 
 		return obj;

@@ -202,7 +202,7 @@ public class MenuTopScript : gui_control
 	{
 		if( !bLoad )
 		{//ロードが終わってなければ余程のことがない限り終わらせない
-			if( SaveSystemData.GetNowPhase() != SYSTEM_PHASE_NO.INIT )
+			if( SaveSystemData.GetNowPhase() != SYSTEM_PHASE_NO.TITLE )
 			{
 				//UI作成
 				CreateTopMenu();

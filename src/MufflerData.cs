@@ -111,7 +111,7 @@ public static class MufflerData
 		GameObject obj = null;
 
 		// 現在がガレージシーン(currentフェーズ = 0-1-2-3-4)の時
-		if( SYSTEM_PHASE_NO.PHASE_BANK <= SaveSystemData.GetNowPhase() && SaveSystemData.GetNowPhase() <= SYSTEM_PHASE_NO.PHASE_GAME_OVER)
+		if( SYSTEM_PHASE_NO.TITLE <= SaveSystemData.GetNowPhase() && SaveSystemData.GetNowPhase() <= SYSTEM_PHASE_NO.HELP)
 		{
 			//ガレージではボディパーツを除いたインデックスが取得される
 			int iMufflerIndex = no + 11; // 11 : ボディパーツの最後の配列数

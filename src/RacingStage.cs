@@ -39,20 +39,20 @@ public class RacingStage : MonoBehaviour {
 
 	public void SetModel(){
 		//道路セット
-		BgObj		=	(GameObject)Instantiate(GameMainData.GetObject((int)GameMainData.GAMEMAIN_DATA_NO.STAGE_1),
+		BgObj		=	(GameObject)Instantiate(GameMainData.GetObject((int)GAME_MAIN_TYPE.STAGE),
 					 new Vector3(transform.position.x ,transform.position.y ,transform.position.z),
 					 transform.rotation);
 		BgObj.transform.parent = this.transform;
 		ObjCtrlScript.SetObjectlayer(BgObj.transform , transform.gameObject.layer );
 
 		// 床に建てる
-		int Stage1_Back	=	(int)GameMainData.GAMEMAIN_DATA_NO.STAGE1_BACK_1;
-		int Stage1_Rod = (int)GameMainData.GAMEMAIN_DATA_NO.STAGE1_BACK_2;
+		int Stage1_Back	=	(int)GAME_MAIN_TYPE.TEX_FRAG;
+		int Stage1_Rod = (int)GAME_MAIN_TYPE.TEX_GOAL;
 
 		//ゲームスタート位置に看板セット
 		if(IsStart)			//０のバックは看板
 		{
-			int Model_No_Signboard	=	(int)GameMainData.GAMEMAIN_DATA_NO.MODEL_START;	// モデル（看板）
+			int Model_No_Signboard	=	(int)GAME_MAIN_TYPE.START;	// モデル（看板）
 
 			Vector3	vPos	=	transform.position;
 			vPos.y			-=	1.75f;
@@ -75,11 +75,11 @@ public class RacingStage : MonoBehaviour {
 		if(IsGoal)			//０のバックはクッション
 		{
 			
-			int Model_No_Cushion	=	(int)GameMainData.GAMEMAIN_DATA_NO.MODEL_CUSHION;	// モデル（面）
+			int Model_No_Cushion	=	(int)GAME_MAIN_TYPE.GOAL;	// モデル（面）
 
 			if(IsEnding)
 			{
-				Model_No_Cushion	=	(int)GameMainData.GAMEMAIN_DATA_NO.MODEL_CUSHION2;
+				Model_No_Cushion	=	(int)GAME_MAIN_TYPE.GOAL_ED;
 			}
 
 			GameObject GoalObj = (GameObject)Instantiate(GameMainData.GetObject(Model_No_Cushion),

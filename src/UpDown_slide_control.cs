@@ -132,7 +132,7 @@ public class UpDown_slide_control:NumberListScript
 			data[i] = 0;
 		}
 		
-		CreateNumber(fWidth,fHeight,fNumSize*0.5f,fNumSize*0.5f,0,fh,iNum,data,HORIZONTAL_TYPE.CENTER,NUM_TYPE.NUMBER,fMidOff);
+		CreateNumber(fWidth,fHeight,fNumSize*0.5f,fNumSize*0.5f,0,fh,iNum,data,NUM_TYPE.NUMBER,fMidOff);
 	}
 		
 	//================================================

@@ -295,7 +295,7 @@ public static class WheelData
 		GameObject obj = null;
 
 		// 現在がガレージシーン(currentフェーズ = 0-1-2-3-4-5)の時
-		if( SYSTEM_PHASE_NO.PHASE_BANK <= SaveSystemData.GetNowPhase() && SaveSystemData.GetNowPhase() <= SYSTEM_PHASE_NO.PHASE_RACE_RESULT)
+		if( SYSTEM_PHASE_NO.TITLE <= SaveSystemData.GetNowPhase() && SaveSystemData.GetNowPhase() <= SYSTEM_PHASE_NO.ENTRY)
 		{
 			// ガレージ配列用の番号を求める
 			DbgOutPut.DebugOutPutLog("garage : no = " + no + " | type = " + type);

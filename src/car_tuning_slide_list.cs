@@ -112,7 +112,7 @@ public class car_tuning_slide_list : UpDown_slide_control {
 		//---------------
 		// フェード中なら無し
 		//---------------
-		if( ScAddMenu.GetFadeState() != FADE_STATE.NONE ) return;
+		if( ScAddMenu.GetFadeState() != 0 ) return;
 
 		// Skipped while fading, so the list cannot scroll during screen transitions.
 		slide_update( SystemData.GetFpsRate() );

@@ -23,7 +23,7 @@ public class entry_bg : gui_control {
 
 		float fScale = AspectScript.GetWindowScale();
 		Material material = (Material)Resources.Load("Model/fade/Materials/mat_course_bg", typeof(Material));
-		material.mainTexture 	= (Texture2D)GarageData.GetObject(GARAGE_OBJECT_ID.cource_bg);
+		material.mainTexture 	= (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_COURSE_BG);
 
 		gameObject.layer = LayerMask.NameToLayer("GUI");	
 		

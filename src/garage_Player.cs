@@ -130,7 +130,7 @@ public class garage_Player : CarBehaviour {
 		transform.position = vPos;
 
 		//アニメーション開始.
-		AnimationPlay( CarBehaviour.CAR_ANIM_TYPE.NORMAL, true );
+		AnimationPlay( CAR_ANIM_TYPE.NORMAL, true );
 
 		// Clearing the flag lets Update resume the spin.
 		bChange = false;

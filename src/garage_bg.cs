@@ -56,7 +56,7 @@ public class garage_bg : MonoBehaviour {
 				Vector3 vScale		= new Vector3( 1.0f, 1.0f, 1.0f );
 				// The mat is spawned once, only after a car is found, and takes this object's
 				// layer so it renders with the backdrop.
-				GameObject Debris	= ( GameObject )Object.Instantiate( GarageData.GetObject( (int)GarageData.GLOBAL_GARAGE_TYPE.SETTING_BG_2 ), vPos, transform.rotation );
+				GameObject Debris	= ( GameObject )Object.Instantiate( GarageData.GetObject( (int)OBJECT_TYPE.GARAGE_MAIN ), vPos, transform.rotation );
 				Debris.transform.parent			  = transform;
 				ObjCtrlScript.SetObjectlayer( Debris.transform, gameObject.layer );
 				Debris.transform.localScale		  = vScale;

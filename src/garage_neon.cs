@@ -27,7 +27,7 @@ public class garage_neon : MonoBehaviour {
 		{
 			//マットデータの読み込み.
 			GameObject Debris	= ( GameObject )Object.Instantiate( 
-											 GarageData.GetObject( (int)GarageData.GLOBAL_GARAGE_TYPE.SETTING_NEON ), 
+											 GarageData.GetObject( (int)OBJECT_TYPE.GARAGE_NEON ), 
 											 transform.position, transform.rotation );
 			// Parenting and matching the layer make the neon follow and render with this object.
 			Debris.transform.parent = transform;

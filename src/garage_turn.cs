@@ -29,7 +29,7 @@ public class garage_turn : MonoBehaviour {
 		{
 			//マットデータの読み込み.
 			GameObject Debris	= ( GameObject )Object.Instantiate( 
-									GarageData.GetObject( (int)GarageData.GLOBAL_GARAGE_TYPE.SETTING_UP ), 
+									GarageData.GetObject( (int)OBJECT_TYPE.GARAGE_TABLE_TURN ), 
 									transform.position , transform.rotation
 									);
 			Debris.transform.parent = transform;

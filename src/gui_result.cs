@@ -92,19 +92,19 @@ public class gui_result : gui_control
 		res_mat = Resources.Load("Model/fade/Materials/mat_result", typeof(Material)) as Material;
 		// This sets the texture on the loaded material asset itself, so every object using that
 		// material shows it.
-		res_mat.mainTexture = (Texture)GameMainData.GetObject(GameMainData.OBJECT_ID.OBJ_ID_TEX_RESULT);
+		res_mat.mainTexture = (Texture)GameMainData.GetObject((int)GAME_MAIN_TYPE.GUI_RESULT);
 
 		icon_mat = Resources.Load("Model/fade/Materials/mat_parts_icon", typeof(Material)) as Material;
-		icon_mat.mainTexture = (Texture)GameMainData.GetObject(GameMainData.OBJECT_ID.OBJ_ID_TEX_PARTS);
+		icon_mat.mainTexture = (Texture)GameMainData.GetObject((int)GAME_MAIN_TYPE.GUI_ICON);
 
 		com_mat = Resources.Load("Model/fade/Materials/mat_common", typeof(Material)) as Material;
-		com_mat.mainTexture = (Texture)GameMainData.GetObject(GameMainData.OBJECT_ID.OBJ_ID_TEX_RESULT_COMMON);
+		com_mat.mainTexture = (Texture)GameMainData.GetObject((int)GAME_MAIN_TYPE.GUI_COMMON);
 
 		mes_mat = Resources.Load("Model/fade/Materials/mat_message", typeof(Material)) as Material;
-		mes_mat.mainTexture = (Texture)GameMainData.GetObject(GameMainData.OBJECT_ID.OBJ_ID_TEX_MESSAGE);
+		mes_mat.mainTexture = (Texture)GameMainData.GetObject((int)GAME_MAIN_TYPE.GUI_MESSAGE);
 
 		bg_mat = Resources.Load("Model/fade/Materials/mat_course_bg", typeof(Material)) as Material;
-		bg_mat.mainTexture = (Texture)GameMainData.GetObject(GameMainData.OBJECT_ID.OBJ_ID_TEX_DASH_BG);
+		bg_mat.mainTexture = (Texture)GameMainData.GetObject((int)GAME_MAIN_TYPE.GUI_COURSE_BG);
 
 
 		gameObject.layer = LayerMask.NameToLayer("GUI");
