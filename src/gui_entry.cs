@@ -430,8 +430,9 @@ public class gui_entry : gui_control {
 			int		back_btn = IsGUITouchDown(back_btn_pos.fWidth,back_btn_pos.fHeight,back_btn_pos.fHalfSizeW,back_btn_pos.fHalfSizeH);
 
 			// Only one touch is acted on per frame, in the order back, race, then arrows. The
-			// stage_no and grade_no copies pass through Update_ArrowL/S, so they get clamped and
-			// the select sound plays only on a real change.
+			// stage_no and grade_no copies pass through Update_ArrowS/L, so they get clamped and
+			// the select sound plays only on a real change; the grade goes first, so a course
+			// change's reset of the grade stands.
 			if(back_btn >= 0) {
 				iState = 1;
 				bSceneEnd = true;
@@ -457,8 +458,8 @@ public class gui_entry : gui_control {
 			else if(arrow_sl >= 0) {
 				grade_no--;
 			}
-			Update_ArrowL(stage_no);
 			Update_ArrowS(grade_no);
+			Update_ArrowL(stage_no);
 		}
 		else {
 			if(iState == 0) {
