@@ -17,6 +17,7 @@ namespace Host
 			UnityPlayer.RegisterScene( "entry", Entry );
 			UnityPlayer.RegisterScene( "help", Help );
 			RegisterRace();
+			RegisterEnd();
 		}
 
 		// A named object under parent (null for a root) with the given scripts.
