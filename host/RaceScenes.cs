@@ -14,7 +14,7 @@ namespace Host
 		static void RacingTop()
 		{
 			Camera cam = Cam( "gui_camera", null );
-			GameObject load = Obj( "add_load_scene", null, typeof( add_racing_scene ), typeof( LoadGameMainData ) );
+			GameObject load = Obj( "add_load_scene", null, typeof( LoadGameMainData ), typeof( add_racing_scene ) );
 			Gui<loading>( "load_obj", load.transform, 1, cam );
 		}
 

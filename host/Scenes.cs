@@ -76,7 +76,8 @@ namespace Host
 		static void MenuTop()
 		{
 			Camera cam = Cam( "gui_camera", null );
-			GameObject load = Obj( "add_load_scene", null, typeof( add_menu_scene ), typeof( LoadGarageData ) );
+			// The loader starts first: its Init would cancel the load the driver's Start begins.
+			GameObject load = Obj( "add_load_scene", null, typeof( LoadGarageData ), typeof( add_menu_scene ) );
 			Gui<loading>( "load_obj", load.transform, 1, cam );
 			Obj( "fps", null, typeof( FpsScript ) );
 			Transform set = Obj( "garage_bg", null, typeof( garage_bg ) ).transform;

@@ -65,6 +65,7 @@ public class add_racing_scene : MonoBehaviour
 			// cleared.
 			Application.LoadLevel( "ending_top" );
 			SaveSystemData.SetAllClearFlag( iCarNo );	// エンディング表示フラグを立てる
+			SaveSystemData.SaveCarData();
 		} else {
 			Application.LoadLevel( "menu_top" );
 		}

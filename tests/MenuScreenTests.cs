@@ -16,10 +16,7 @@ public class MenuScreenTests
 
 	static List<string> FromGarage( string script, params string[] prefs )
 	{
-		Fresh.Start();
-		PlayerPrefs.SetInt( "SYS_SAVE_CHECK", 1 );
-		PlayerPrefs.SetInt( "APP_VERSION_NO", 102 );
-		foreach( string p in prefs ) PlayerPrefs.SetInt( p.Split( '=' )[0], int.Parse( p.Split( '=' )[1] ) );
+		Play.Saved( prefs );
 		return Play.Run( MenuTests.ToGarage + script );
 	}
 

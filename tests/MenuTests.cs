@@ -7,7 +7,7 @@ using Xunit;
 public class MenuTests
 {
 	// From the start: the loads, the title's fade-in, a touch, the garage's fade-in.
-	internal const string ToGarage = "wait 200\ntap 480 320\nwait 100\n";
+	internal const string ToGarage = "wait 300\ntap 480 320\nwait 100\n";
 
 	internal static add_menu_scene Menu()
 	{
@@ -18,7 +18,7 @@ public class MenuTests
 	public void TheStartLoadsTheGarageObjectsAndShowsTheTitle()
 	{
 		Fresh.Start();
-		List<string> lines = Play.Run( "wait 200" );
+		List<string> lines = Play.Run( "wait 300" );
 		System.IO.File.WriteAllLines( "/tmp/lines.txt", lines );
 		Assert.Equal( new[] { "load menu_top", "load additive garage", "load additive title" }, lines.Where( l => l.StartsWith( "load" ) ) );
 		Assert.True( Menu().IsNowSceneTitle() );
@@ -30,7 +30,7 @@ public class MenuTests
 	public void TheTitleTakesATouchOnlyAfterItsFadeIn()
 	{
 		Fresh.Start();
-		Play.Run( "wait 110\ntap 480 320\nwait 100" );
+		Play.Run( "wait 190\ntap 480 320\nwait 100" );
 		Assert.True( Menu().IsNowSceneTitle() );
 		Host.Script.Run( new StringReader( "tap 480 320\nwait 100" ) );
 		Assert.True( Menu().IsNowSceneGarage() );

@@ -12,4 +12,13 @@ static class Play
 		Host.Program.Play( new StringReader( script ) );
 		return lines;
 	}
+
+	// A fresh start with a saved game that holds these prefs ("KEY=value").
+	public static void Saved( params string[] prefs )
+	{
+		Fresh.Start();
+		PlayerPrefs.SetInt( "SYS_SAVE_CHECK", 1 );
+		PlayerPrefs.SetInt( "APP_VERSION_NO", 102 );
+		foreach( string p in prefs ) PlayerPrefs.SetInt( p.Split( '=' )[0], int.Parse( p.Split( '=' )[1] ) );
+	}
 }

@@ -44,14 +44,17 @@ static class Race
 		UnityPlayer.Press( finger, at.x, Screen.height - at.y );
 	}
 
-	// From a fresh start with these prefs ("KEY=value") to the start lights of a race.
+	// From a saved game with these prefs ("KEY=value") to the start lights of a race.
 	public static List<string> ToLights( params string[] prefs )
 	{
-		Fresh.Start();
-		PlayerPrefs.SetInt( "SYS_SAVE_CHECK", 1 );
-		PlayerPrefs.SetInt( "APP_VERSION_NO", 102 );
-		foreach( string p in prefs ) PlayerPrefs.SetInt( p.Split( '=' )[0], int.Parse( p.Split( '=' )[1] ) );
-		List<string> lines = Play.Run( MenuTests.ToGarage + FromGarage );
+		return ToLightsVia( FromGarage, prefs );
+	}
+
+	// The same through this script from the garage (it ends on the entry's Race button).
+	public static List<string> ToLightsVia( string garage, params string[] prefs )
+	{
+		Play.Saved( prefs );
+		List<string> lines = Play.Run( MenuTests.ToGarage + garage );
 		Until( () => State() == "RACE_START" );
 		return lines;
 	}
@@ -67,7 +70,7 @@ static class Race
 		Until( () => Private<int>( lights, "iState" ) >= 14 );
 		Wait( afterGreen );
 		UnityPlayer.Release( 1 );
-		Wait( 2 );
+		Until( () => State() == "RACE" );
 	}
 
 	// Holds the pedal to the goal, shifting when the shift lamp lights if asked, until the race's

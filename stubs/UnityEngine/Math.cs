@@ -71,10 +71,10 @@ namespace UnityEngine
 
 	public struct Quaternion
 	{
-		public float x;
-		public float y;
-		public float z;
-		public float w;
+		internal float x;
+		internal float y;
+		internal float z;
+		internal float w;
 
 		public Quaternion( float x, float y, float z, float w )
 		{
@@ -191,7 +191,7 @@ namespace UnityEngine
 		public float r;
 		public float g;
 		public float b;
-		public float a;
+		internal float a;
 
 		public Color( float r, float g, float b, float a )
 		{
