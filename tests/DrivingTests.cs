@@ -18,6 +18,7 @@ public class DrivingTests
 		Race.Start( 9 );
 		PlayerScript player = Find<PlayerScript>( "CarPlayer" );
 		float speedNeedle = Race.Private<float>( Find<speed_hari>( "speed_hari" ), "fSpeedRotate" );
+		float revNeedle = Race.Private<float>( Find<tako_hari>( "tako_hari" ), "fTakoRotate" );
 		float mark = Find<pos_player>( "pos_player" ).transform.position.x;
 		Race.Drive( lines, true );
 
@@ -25,6 +26,7 @@ public class DrivingTests
 		Assert.DoesNotContain( "load additive racing_ed_lose", lines );
 		Assert.Equal( player.GetMaxGearNum() - 1, player.GetNowGearNum() );
 		Assert.True( Race.Private<float>( Find<speed_hari>( "speed_hari" ), "fSpeedRotate" ) > speedNeedle + 100 );
+		Assert.NotEqual( revNeedle, Race.Private<float>( Find<tako_hari>( "tako_hari" ), "fTakoRotate" ) );
 		Assert.True( Find<pos_player>( "pos_player" ).transform.position.x > mark );
 		Assert.True( cRaceData.IsWinner() );
 		Assert.InRange( cRaceData.GetNowTime(), 10f, 40f );

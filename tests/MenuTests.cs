@@ -67,8 +67,9 @@ public class MenuTests
 		Assert.False( error.IsErrorWindow() );
 
 		SocialConector.failPosts = true;
-		Host.Script.Run( new StringReader( "tap 390 496\nwait 20\ntap 896 320\nwait 3" ) );
-		SocialConector.failPosts = false;
+		Host.Script.Run( new StringReader( "tap 390 496\nwait 20" ) );
+		Assert.True( error.IsErrorWindow() );
+		Host.Script.Run( new StringReader( "tap 896 320\nwait 3" ) );
 		Assert.False( error.IsErrorWindow() );
 		Assert.Equal( 0, SaveSystemData.GetSelectCarNo() );
 	}
