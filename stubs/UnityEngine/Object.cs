@@ -52,7 +52,7 @@ namespace UnityEngine
 		{
 			GameObject go = original as GameObject;
 			if( go == null ) return (Object)original.MemberwiseClone();
-			GameObject copy = go.Copy( null, false );
+			GameObject copy = go.Copy( null );
 			copy.name = go.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
@@ -157,24 +157,22 @@ namespace UnityEngine
 			return UnityPlayer.Find( name );
 		}
 
-		// A copy with its children and components; the copy's scripts keep their field values.
-		internal GameObject Copy( Transform parent, bool toAsset )
+		// A scene copy with its children and components; the copy's scripts keep their field values.
+		internal GameObject Copy( Transform parent )
 		{
-			GameObject copy = new GameObject( name, toAsset );
+			GameObject copy = new GameObject( name );
 			copy.layer = layer;
 			copy.activeSelf = activeSelf;
 			copy.trans.CopyPose( trans );
 			foreach( Component c in components )
 			{
 				if( c is Transform || c.destroyed ) continue;
-				Component cc = c.Clone();
-				copy.Attach( cc );
-				if( !toAsset ) UnityPlayer.Added( cc, false );
+				copy.Attach( c.Clone() );
 			}
 			if( parent != null ) copy.trans.SetParent( parent, false );
 			foreach( Transform child in trans.children.ToArray() )
 			{
-				child.gameObject.Copy( copy.trans, toAsset );
+				child.gameObject.Copy( copy.trans );
 			}
 			return copy;
 		}

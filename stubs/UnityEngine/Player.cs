@@ -160,9 +160,9 @@ namespace UnityEngine
 			return objects.Find( go => !go.destroyed && go.name == name && go.activeInHierarchy );
 		}
 
-		internal static void Added( Component c, bool awakeNow = true )
+		internal static void Added( Component c )
 		{
-			if( awakeNow && !loading && c is MonoBehaviour && !c.gameObject.asset ) Awake( (MonoBehaviour)c );
+			if( !loading && c is MonoBehaviour && !c.gameObject.asset ) Awake( (MonoBehaviour)c );
 		}
 
 		// Awake for each script in the tree that has become active.
