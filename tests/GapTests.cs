@@ -13,7 +13,7 @@ public class GapTests
 		car.SetStartState( 0 );
 		Assert.Equal( CAR_ANIM_TYPE.SPIN, car.GetAnimationType() );
 		car.SetStartState( 1 );
-		Host.Script.Run( new System.IO.StringReader( "wait 1" ) );
+		Play.Then( "wait 1" );
 		Assert.Equal( CAR_ANIM_TYPE.NORMAL, car.GetAnimationType() );
 
 		// A quick reaction lifts the front only at 60% of the maximum torque or more.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -8,11 +7,6 @@ public class MenuScreenTests
 {
 	const string Tuning = "tap 702 50\nwait 150\n";
 	const string Entry = "tap 760 496\nwait 150\n";
-
-	static void Then( string script )
-	{
-		Host.Script.Run( new StringReader( script ) );
-	}
 
 	static List<string> FromGarage( string script, params string[] prefs )
 	{
@@ -25,11 +19,11 @@ public class MenuScreenTests
 	{
 		FromGarage( Tuning );
 		Assert.True( MenuTests.Menu().IsNowSceneTuning() );
-		Then( "tap 760 496\nwait 150\ntap 910 50\nwait 150" );
+		Play.Then( "tap 760 496\nwait 150\ntap 910 50\nwait 150" );
 		Assert.True( MenuTests.Menu().IsNowSceneHelp() );
-		Then( "tap 912 496\nwait 150\n" + Entry );
+		Play.Then( "tap 912 496\nwait 150\n" + Entry );
 		Assert.True( MenuTests.Menu().IsNowSceneEntry() );
-		Then( "tap 480 494\nwait 150" );
+		Play.Then( "tap 480 494\nwait 150" );
 		Assert.True( MenuTests.Menu().IsNowSceneGarage() );
 		Assert.Equal( 0, UnityPlayer.errors );
 	}
@@ -42,14 +36,14 @@ public class MenuScreenTests
 		Assert.Equal( 1, SaveSystemData.GetPartsNum( 0 ) );
 		Assert.Equal( 0, TuningData.GetIconNo( 1 ) );
 
-		Then( "press 0 880 366\nwait 3\nmove 0 880 266\nwait 3\nrelease 0\nwait 30\ntap 880 266\nwait 5" );
+		Play.Then( "press 0 880 366\nwait 3\nmove 0 880 266\nwait 3\nrelease 0\nwait 30\ntap 880 266\nwait 5" );
 		Assert.Equal( 1, GameObject.Find( "car_tuning_slide_setbtn" ).GetComponent<car_tuning_slide_setbtn>().GetSlideSelectItemNo() );
 		Assert.Equal( 3, TuningData.GetIconNo( 1 ) );
 		Assert.Equal( 0, SaveSystemData.GetPartsNum( 2 ) );
 
-		Then( "tap 210 50\nwait 5\ntap 576 351\nwait 5" );
+		Play.Then( "tap 210 50\nwait 5\ntap 576 351\nwait 5" );
 		Assert.Equal( 1, TuningData.GetIconNo( 0 ) );
-		Then( "tap 210 50\nwait 5\ntap 384 351\nwait 5" );
+		Play.Then( "tap 210 50\nwait 5\ntap 384 351\nwait 5" );
 		Assert.Equal( 0, TuningData.GetIconNo( 0 ) );
 		Assert.Equal( 2, SaveSystemData.GetPartsNum( 0 ) );
 	}
@@ -61,9 +55,9 @@ public class MenuScreenTests
 		Help_Common help = GameObject.Find( "gui_help" ).GetComponent<Help_Common>();
 		FieldInfo page = typeof( Help_Common ).GetField( "help_num", BindingFlags.Instance | BindingFlags.NonPublic );
 		Assert.Equal( 0, page.GetValue( help ) );
-		Then( "tap 885 272\nwait 3\ntap 885 272\nwait 3" );
+		Play.Then( "tap 885 272\nwait 3\ntap 885 272\nwait 3" );
 		Assert.Equal( 2, page.GetValue( help ) );
-		for( int i = 0; i < 5; i++ ) Then( "tap 885 272\nwait 3" );
+		for( int i = 0; i < 5; i++ ) Play.Then( "tap 885 272\nwait 3" );
 		Assert.Equal( 5, page.GetValue( help ) );
 	}
 
@@ -76,15 +70,15 @@ public class MenuScreenTests
 	{
 		List<string> lines = FromGarage( Entry + "tap 928 160\nwait 3\ntap 928 160\nwait 3", "CAR_0_STAGE_CLEAR=" + cleared );
 		Assert.Equal( cleared == 0 ? 0 : 2, cRaceData.GetNowGradeNo() );
-		Then( "tap 896 320\nwait 3\ntap 896 320\nwait 3\ntap 896 320\nwait 3" );
+		Play.Then( "tap 896 320\nwait 3\ntap 896 320\nwait 3\ntap 896 320\nwait 3" );
 		Assert.Equal( lastCourse, cRaceData.GetNowStageNo() );
 		Assert.Equal( 0, cRaceData.GetNowGradeNo() );
-		for( int i = 0; i < 6; i++ ) Then( "tap 928 160\nwait 3" );
+		for( int i = 0; i < 6; i++ ) Play.Then( "tap 928 160\nwait 3" );
 		Assert.Equal( lastGradeThere, cRaceData.GetNowGradeNo() );
-		Then( "tap 688 160\nwait 3" );
+		Play.Then( "tap 688 160\nwait 3" );
 		Assert.Equal( System.Math.Max( lastGradeThere - 1, 0 ), cRaceData.GetNowGradeNo() );
 
-		Then( "tap 760 496\nwait 100" );
+		Play.Then( "tap 760 496\nwait 100" );
 		Assert.Contains( "load racing_top", lines );
 		Assert.Equal( lastCourse * 5 + System.Math.Max( lastGradeThere - 1, 0 ), cRaceData.GetEnemyNo() );
 		Assert.Equal( 1, PlayerPrefs.GetInt( "SYS_SAVE_CHECK" ) );

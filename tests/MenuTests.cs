@@ -32,7 +32,7 @@ public class MenuTests
 		Fresh.Start();
 		Play.Run( "wait 190\ntap 480 320\nwait 100" );
 		Assert.True( Menu().IsNowSceneTitle() );
-		Host.Script.Run( new StringReader( "tap 480 320\nwait 100" ) );
+		Play.Then( "tap 480 320\nwait 100" );
 		Assert.True( Menu().IsNowSceneGarage() );
 		Assert.Null( GameObject.Find( "title_root" ) );
 		Assert.Equal( 0, UnityPlayer.errors );
@@ -46,12 +46,12 @@ public class MenuTests
 		Assert.Equal( 0, SaveSystemData.GetSelectCarNo() );
 		Transform car = GameObject.Find( "CarPlayer" ).transform;
 		float turned = car.eulerAngles.y;
-		Host.Script.Run( new StringReader( "wait 3" ) );
+		Play.Then( "wait 3" );
 		Assert.NotEqual( turned, car.eulerAngles.y );
 
-		Host.Script.Run( new StringReader( "tap 896 320\nwait 3\ntap 896 320\nwait 3\ntap 64 320\nwait 3" ) );
+		Play.Then( "tap 896 320\nwait 3\ntap 896 320\nwait 3\ntap 64 320\nwait 3" );
 		Assert.Equal( 1, SaveSystemData.GetSelectCarNo() );
-		Host.Script.Run( new StringReader( string.Concat( Enumerable.Repeat( "tap 896 320\nwait 3\n", 12 ) ) ) );
+		Play.Then( string.Concat( Enumerable.Repeat( "tap 896 320\nwait 3\n", 12 ) ) );
 		Assert.Equal( 9, SaveSystemData.GetSelectCarNo() );
 		Assert.Equal( 0, UnityPlayer.errors );
 	}
@@ -67,9 +67,9 @@ public class MenuTests
 		Assert.False( error.IsErrorWindow() );
 
 		SocialConector.failPosts = true;
-		Host.Script.Run( new StringReader( "tap 390 496\nwait 20" ) );
+		Play.Then( "tap 390 496\nwait 20" );
 		Assert.True( error.IsErrorWindow() );
-		Host.Script.Run( new StringReader( "tap 896 320\nwait 3" ) );
+		Play.Then( "tap 896 320\nwait 3" );
 		Assert.False( error.IsErrorWindow() );
 		Assert.Equal( 0, SaveSystemData.GetSelectCarNo() );
 	}

@@ -13,6 +13,12 @@ static class Play
 		return lines;
 	}
 
+	// Plays more of a touch script on the running game.
+	public static void Then( string script )
+	{
+		Host.Script.Run( new StringReader( script ) );
+	}
+
 	// A fresh start with a saved game that holds these prefs ("KEY=value").
 	public static void Saved( params string[] prefs )
 	{

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -11,11 +10,6 @@ public class ResultTests
 
 	// The run-out cut short by a touch, the result's fade-in.
 	const string ToResult = "wait 30\ntap 480 320\nwait 150\n";
-
-	static void Then( string script )
-	{
-		Host.Script.Run( new StringReader( script ) );
-	}
 
 	// The scene loads printed from the given line on.
 	static IEnumerable<string> Loads( List<string> lines, int from )
@@ -38,7 +32,7 @@ public class ResultTests
 		Assert.True( GameObject.Find( "ed_root" ).transform.FindChild( "Root_null/CarPlayer" ).position.z > 0 );
 
 		int start = UnityPlayer.frameCount;
-		if( touch ) Then( "tap 480 320" );
+		if( touch ) Play.Then( "tap 480 320" );
 		Race.Until( () => lines.Contains( "load additive racing_ed_result" ) );
 		Assert.InRange( UnityPlayer.frameCount - start, touch ? 20 : 170, touch ? 40 : 190 );
 		Assert.Null( GameObject.Find( "ed_root" ) );
@@ -77,14 +71,14 @@ public class ResultTests
 		List<string> lines = Race.ToLights();
 		Race.Start( 9 );
 		Race.Drive( lines, true );
-		Then( ToResult );
+		Play.Then( ToResult );
 		int result = lines.IndexOf( "load additive racing_ed_result" );
-		Then( "tap 390 496\nwait 5\ntap 498 496\nwait 5" );
+		Play.Then( "tap 390 496\nwait 5\ntap 498 496\nwait 5" );
 		Assert.Contains( lines.Skip( result ), l => l.StartsWith( "post Twitter" ) );
 		Assert.Contains( lines.Skip( result ), l => l.StartsWith( "post Facebook" ) );
 
 		int at = lines.Count;
-		Then( "tap 760 496\nwait 150" );
+		Play.Then( "tap 760 496\nwait 150" );
 		Assert.Equal( new[] { "load menu_top", "load additive garage" }, Loads( lines, at ) );
 		Assert.True( MenuTests.Menu().IsNowSceneGarage() );
 		Assert.Equal( 0, UnityPlayer.errors );
@@ -100,17 +94,17 @@ public class ResultTests
 		Assert.Equal( 14, cRaceData.GetEnemyNo() );
 		Race.Start( 9 );
 		Race.Drive( lines, true );
-		Then( ToResult );
+		Play.Then( ToResult );
 		Assert.Equal( 7, GameObject.Find( "RankBoard" ).GetComponent<RankingManager>().GetPlayerRank() );
 
 		int at = lines.Count;
-		Then( "tap 760 496\nwait 200" );
+		Play.Then( "tap 760 496\nwait 200" );
 		Assert.Equal( new[] { "load ending_top", "load additive ending" }, Loads( lines, at ) );
 		Assert.Equal( 15, PlayerPrefs.GetInt( "CAR_9_STAGE_CLEAR" ) );
 		Assert.Equal( 1, PlayerPrefs.GetInt( "ENDING_9" ) );
 
 		at = lines.Count;
-		Then( "tap 480 320\nwait 150" );
+		Play.Then( "tap 480 320\nwait 150" );
 		Assert.Equal( new[] { "load menu_top", "load additive garage" }, Loads( lines, at ) );
 		Assert.True( MenuTests.Menu().IsNowSceneGarage() );
 		Assert.False( SaveSystemData.IsAllClearStage( 9 ) );
