@@ -52,9 +52,7 @@ namespace Host
 
 		static void EndingTop()
 		{
-			Camera cam = Cam( "gui_camera", null );
-			GameObject load = Obj( "add_load_scene", null, typeof( LoadEndingData ), typeof( add_ending_scene ) );
-			Gui<loading>( "load_obj", load.transform, 1, cam );
+			LoadScene( typeof( LoadEndingData ), typeof( add_ending_scene ) );
 		}
 
 		static void EndingScene()

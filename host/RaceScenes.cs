@@ -13,9 +13,7 @@ namespace Host
 
 		static void RacingTop()
 		{
-			Camera cam = Cam( "gui_camera", null );
-			GameObject load = Obj( "add_load_scene", null, typeof( LoadGameMainData ), typeof( add_racing_scene ) );
-			Gui<loading>( "load_obj", load.transform, 1, cam );
+			LoadScene( typeof( LoadGameMainData ), typeof( add_racing_scene ) );
 		}
 
 		// A guide path for the race camera: a ThruPath over waypoints named in their order.

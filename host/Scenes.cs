@@ -71,14 +71,20 @@ namespace Host
 			Obj( "wheelRightObj", holder, typeof( WheelCollider ) );
 		}
 
+		// A loading scene: the data loader and the scene driver on add_load_scene, with the loading
+		// mark. The loader starts first: its Init would cancel the load the driver's Start begins.
+		static void LoadScene( Type loader, Type driver )
+		{
+			Camera cam = Cam( "gui_camera", null );
+			GameObject load = Obj( "add_load_scene", null, loader, driver );
+			Gui<loading>( "load_obj", load.transform, 1, cam );
+		}
+
 		// The start scene: the menu driver, its loader and loading mark, the frame-rate keeper and
 		// the garage set, which outlives the menu screens.
 		static void MenuTop()
 		{
-			Camera cam = Cam( "gui_camera", null );
-			// The loader starts first: its Init would cancel the load the driver's Start begins.
-			GameObject load = Obj( "add_load_scene", null, typeof( LoadGarageData ), typeof( add_menu_scene ) );
-			Gui<loading>( "load_obj", load.transform, 1, cam );
+			LoadScene( typeof( LoadGarageData ), typeof( add_menu_scene ) );
 			Obj( "fps", null, typeof( FpsScript ) );
 			Transform set = Obj( "garage_bg", null, typeof( garage_bg ) ).transform;
 			Obj( "turn_null", set, typeof( garage_turn ) ).transform.position = new Vector3( 0, 13, 15 );
