@@ -71,6 +71,13 @@ namespace Host
 			Obj( "wheelRightObj", holder, typeof( WheelCollider ) );
 		}
 
+		static void Box( GameObject go, Vector3 center, Vector3 size )
+		{
+			BoxCollider box = go.AddComponent<BoxCollider>();
+			box.center = center;
+			box.size = size;
+		}
+
 		// A loading scene: the data loader and the scene driver on add_load_scene, with the loading
 		// mark. The loader starts first: its Init would cancel the load the driver's Start begins.
 		static void LoadScene( Type loader, Type driver )
@@ -87,6 +94,8 @@ namespace Host
 			LoadScene( typeof( LoadGarageData ), typeof( add_menu_scene ) );
 			Obj( "fps", null, typeof( FpsScript ) );
 			Transform set = Obj( "garage_bg", null, typeof( garage_bg ) ).transform;
+			// The floor: its top at the turntable, from the turntable to where a changed car is put.
+			Box( set.gameObject, new Vector3( 0, 12, 380 ), new Vector3( 200, 2, 800 ) );
 			Obj( "turn_null", set, typeof( garage_turn ) ).transform.position = new Vector3( 0, 13, 15 );
 			Obj( "neon", set, typeof( garage_neon ) );
 		}
@@ -103,7 +112,10 @@ namespace Host
 		{
 			Camera cam;
 			Transform gui = MenuScreen( "garage_root", out cam );
-			Car( "CarPlayer", gui.parent, typeof( garage_Player ), new Vector3( 0, 15, 15 ) );
+			GameObject car = Car( "CarPlayer", gui.parent, typeof( garage_Player ), new Vector3( 0, 15, 15 ) );
+			// The body rests on the garage floor and falls onto it after a change.
+			Box( car, new Vector3( 0, 4, 0 ), new Vector3( 20, 12, 40 ) );
+			car.AddComponent<Rigidbody>();
 			Gui<gui_garage>( "gui_garage", gui, 30, cam );
 			Gui<error_mes_ctrl>( "gui_error", gui, 4, cam );
 		}

@@ -1,5 +1,5 @@
 // Stand-in for Unity: audio sources and clips (no sound: a clip plays for one second of game time
-// unless it loops), colliders and physics settings (nothing is simulated).
+// unless it loops).
 namespace UnityEngine
 {
 	public sealed class AudioClip : Object
@@ -35,21 +35,5 @@ namespace UnityEngine
 		{
 			if( left > 0 && !loop ) left -= dt;
 		}
-	}
-
-	public class Collider : Component
-	{
-		public bool enabled { get; set; } = true;
-	}
-
-	public sealed class WheelCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public float radius { get; set; } = 0.5f;
-	}
-
-	public sealed class Physics
-	{
-		public static Vector3 gravity { get; set; } = new Vector3( 0, -9.81f, 0 );
 	}
 }

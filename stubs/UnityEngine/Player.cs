@@ -126,7 +126,7 @@ namespace UnityEngine
 			Resources.Reset();
 			Random.Reset();
 			Application.targetFrameRate = -1;
-			Physics.gravity = new Vector3( 0, -9.81f, 0 );
+			Physics.Reset();
 			language = SystemLanguage.English;
 			frameCount = errors = 0;
 		}
@@ -211,6 +211,15 @@ namespace UnityEngine
 			}
 		}
 
+		// A message to every running script on the object.
+		internal static void SendAll( GameObject go, string name )
+		{
+			foreach( Component c in go.components.ToArray() )
+			{
+				if( c is MonoBehaviour && Live( (MonoBehaviour)c ) && ( (MonoBehaviour)c ).started ) Send( (MonoBehaviour)c, name );
+			}
+		}
+
 		static void Report( Exception e )
 		{
 			errors++;
@@ -273,7 +282,7 @@ namespace UnityEngine
 			return !m.destroyed && m.awoken && m.gameObject.activeInHierarchy;
 		}
 
-		// One frame: input, Start for new scripts, Update, coroutines, then destroys and loads.
+		// One frame: input, Start for new scripts, Update, physics, coroutines, then destroys and loads.
 		public static void Frame()
 		{
 			frameCount++;
@@ -294,8 +303,9 @@ namespace UnityEngine
 			{
 				if( Live( m ) && m.started ) Send( m, "Update" );
 			}
-			StepRoutines();
 			float dt = Time.deltaTime;
+			Physics.Step( objects, dt );
+			StepRoutines();
 			foreach( GameObject go in objects.ToArray() )
 			{
 				foreach( Component c in go.components )
