@@ -507,6 +507,7 @@ public class gui_garage : gui_control {
 				iSelectNo = iNo;
 				SaveSystemData.SetSelectCarNo(iSelectNo);
 				ScPlayer.SetSelectData();
+				ScPlayer.CarSelectSave();
 				
 				cRaceData.SetNowStageNo(0);
 				cRaceData.SetNowGradeNo(0);

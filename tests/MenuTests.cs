@@ -19,7 +19,6 @@ public class MenuTests
 	{
 		Fresh.Start();
 		List<string> lines = Play.Run( "wait 300" );
-		System.IO.File.WriteAllLines( "/tmp/lines.txt", lines );
 		Assert.Equal( new[] { "load menu_top", "load additive garage", "load additive title" }, lines.Where( l => l.StartsWith( "load" ) ) );
 		Assert.True( Menu().IsNowSceneTitle() );
 		Assert.NotNull( GarageData.GetObject( (int)OBJECT_TYPE.GUI_TITLE ) );
@@ -49,7 +48,17 @@ public class MenuTests
 		Play.Then( "wait 3" );
 		Assert.NotEqual( turned, car.eulerAngles.y );
 
-		Play.Then( "tap 896 320\nwait 3\ntap 896 320\nwait 3\ntap 64 320\nwait 3" );
+		// A changed car comes back onto the turntable, and the car and the turntable turn again.
+		Play.Then( "tap 896 320\nwait 3" );
+		Transform table = GameObject.Find( "turn_null" ).transform;
+		Assert.Equal( new Vector3( 0, 15, 15 ), car.position );
+		turned = car.eulerAngles.y;
+		float tableTurned = table.eulerAngles.y;
+		Play.Then( "wait 3" );
+		Assert.NotEqual( turned, car.eulerAngles.y );
+		Assert.NotEqual( tableTurned, table.eulerAngles.y );
+
+		Play.Then( "tap 896 320\nwait 3\ntap 64 320\nwait 3" );
 		Assert.Equal( 1, SaveSystemData.GetSelectCarNo() );
 		Play.Then( string.Concat( Enumerable.Repeat( "tap 896 320\nwait 3\n", 12 ) ) );
 		Assert.Equal( 9, SaveSystemData.GetSelectCarNo() );
@@ -79,14 +88,16 @@ public class MenuTests
 	{
 		string prefs = Path.GetTempFileName();
 		string script = Path.GetTempFileName();
-		File.WriteAllText( script, ToGarage );
+		// A car change is saved at once, without going on to the entry.
+		File.WriteAllText( script, ToGarage + "tap 896 320\nwait 30\n" );
 		Fresh.Start();
 		Assert.Equal( 0, Host.Program.Main( new[] { "--prefs", prefs, script } ) );
 		string[] saved = File.ReadAllLines( prefs );
-		Assert.Contains( "CAR_SELECT_NO=0", saved );
+		Assert.Contains( "CAR_SELECT_NO=1", saved );
 		Assert.Contains( "PARTS_20_NUM=0", saved );
 		Assert.Contains( "ENDING_9=0", saved );
 
+		File.WriteAllText( script, ToGarage );
 		File.WriteAllLines( prefs, new[] { "SYS_SAVE_CHECK=1", "CAR_SELECT_NO=7", "CAR_7_STAGE_CLEAR=3", "APP_VERSION_NO=102" } );
 		Fresh.Start();
 		Assert.Equal( 0, Host.Program.Main( new[] { "--prefs", prefs, script } ) );
