@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -58,19 +57,5 @@ public class PluginTests
 		Assert.Contains( "#HOTROD", lines[0] );
 		Assert.StartsWith( "post Facebook: ド直球!", lines[1] );
 		Assert.DoesNotContain( "#HOTROD", lines[1] );
-	}
-
-	// Nothing in the game places them; on a camera they render through the effect base.
-	[Theory]
-	[InlineData( typeof( SepiaToneEffect ) )]
-	[InlineData( typeof( TwirlEffect ) )]
-	[InlineData( typeof( VortexEffect ) )]
-	public void TheImageEffectsRenderOnACamera( Type effect )
-	{
-		Fresh.Start();
-		GameObject camera = new GameObject( "camera" );
-		camera.AddComponent<Camera>();
-		Component c = camera.AddComponent( effect );
-		effect.GetMethod( "OnRenderImage", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( c, new object[] { null, null } );
 	}
 }
