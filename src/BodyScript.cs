@@ -186,8 +186,9 @@ public class BodyScript : MonoBehaviour {
         {
             //子モデル削除
             Transform trans = this.transform.GetChild( 0 );
-            // Destroy takes effect at the end of the frame, so the old model is still child 0
-            // while the new one is added; the new one becomes child 1 until then.
+            // Destroy takes effect at the end of the frame, so the old model is unparented first
+            // and the new one becomes child 0 at once.
+            trans.parent = null;
             Destroy( trans.gameObject );
         }
 

@@ -31,7 +31,8 @@ public class EnjineScript : MonoBehaviour {
             //子モデル削除
             Transform trans = this.transform.GetChild( 0 );
             // The old model is removed before the index check, so a negative index leaves no
-            // engine at all.
+            // engine at all. It is unparented first, as Destroy waits for the frame's end.
+            trans.parent = null;
             Destroy( trans.gameObject );
         }
 
@@ -49,8 +50,7 @@ public class EnjineScript : MonoBehaviour {
     /***********************************************/
     public void SetEnjinePosition( Vector3 vPos )
     { 
-        // Destroy is deferred until the end of the frame, so right after a swap child 0 can still
-        // be the old engine while the new one is moved.
+        // SetEnjineModel unparents the old engine, so right after a swap child 0 is the new one.
         if ( this.transform.childCount > 0 )
         {
             Transform trans = this.transform.GetChild( 0 );

@@ -18,8 +18,9 @@ public class MufflerScript : MonoBehaviour
         if (transform.childCount > 0)
         {
             Transform ChildObj = transform.GetChild(0);
-            // Destroy is deferred to frame end, so the old child still counts in childCount until
-            // then.
+            // Destroy is deferred to frame end, so the old child is unparented first and the new
+            // one becomes child 0 at once.
+            ChildObj.parent = null;
             Destroy(ChildObj.gameObject);
         }
         // A negative index only clears the current model.

@@ -58,6 +58,20 @@ public class MenuTests
 		Assert.NotEqual( turned, car.eulerAngles.y );
 		Assert.NotEqual( tableTurned, table.eulerAngles.y );
 
+		// A change puts the new models in at once: the new body plays, and the new engine and
+		// muffler sit at the body's mounts.
+		car.GetComponent<garage_Player>().SetPlayerCarParamData( true );
+		Transform body = car.FindChild( "bodyObj" );
+		Assert.Equal( 1, body.childCount );
+		Assert.True( body.GetChild( 0 ).animation.isPlaying );
+		foreach( string part in new[] { "enjineObj", "mufflerObj" } )
+		{
+			Transform holder = car.FindChild( part );
+			Assert.Equal( 1, holder.childCount );
+			Vector3 mount = part == "enjineObj" ? body.GetComponent<BodyScript>().GetEnjinePosition() : body.GetComponent<BodyScript>().GetMufflerPosition();
+			Assert.True( Vector3.Distance( mount, holder.GetChild( 0 ).position ) < 0.001f );
+		}
+
 		Play.Then( "tap 896 320\nwait 3\ntap 64 320\nwait 3" );
 		Assert.Equal( 1, SaveSystemData.GetSelectCarNo() );
 		Play.Then( string.Concat( Enumerable.Repeat( "tap 896 320\nwait 3\n", 12 ) ) );
