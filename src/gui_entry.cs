@@ -328,7 +328,7 @@ public class gui_entry : gui_control {
 		Vector2		uv00 = new Vector2(0.0f,0.0f);
 		Vector2		uv01 = new Vector2(0.095703125f,0.095703125f);
 		uv00.x = (100.0f * anim) / fTextureSize;
-		uv00.x++;
+		uv00.x += 1.0f / fTextureSize;
 		uv00.y = 0.095703125f;
 
 		ChangeGuiUV(back_btn_obj,uv01,uv00);

@@ -23,6 +23,10 @@ public class MenuScreenTests
 		Assert.True( MenuTests.Menu().IsNowSceneHelp() );
 		Play.Then( "tap 912 496\nwait 150\n" + Entry );
 		Assert.True( MenuTests.Menu().IsNowSceneEntry() );
+		// The back button's image lies inside the atlas.
+		FieldInfo back = typeof( gui_entry ).GetField( "back_btn_obj", BindingFlags.Instance | BindingFlags.NonPublic );
+		GameObject button = (GameObject)back.GetValue( GameObject.Find( "gui_entry" ).GetComponent<gui_entry>() );
+		Assert.All( button.GetComponent<MeshFilter>().mesh.uv, uv => Assert.InRange( uv.x, 0f, 1f ) );
 		Play.Then( "tap 480 494\nwait 150" );
 		Assert.True( MenuTests.Menu().IsNowSceneGarage() );
 		Assert.Equal( 0, UnityPlayer.errors );
