@@ -237,12 +237,12 @@ public class FrontWheelScript : MonoBehaviour
 	//タイヤの回り方を初期状態に戻す
 	public void RotateInitialize()
 	{
-		transform.rotation = new Quaternion(0f,0f,0f,0f);
+		transform.rotation = Quaternion.identity;
 
-		if(RightWheel != null){RightWheel.rotation = new Quaternion(0f,0f,0f,0f);}
-		if(RightChild != null){RightChild.rotation = new Quaternion(0f,0f,0f,0f);}
+		if(RightWheel != null){RightWheel.rotation = Quaternion.identity;}
+		if(RightChild != null){RightChild.rotation = Quaternion.identity;}
 
-		if(LeftWheel  != null){LeftWheel.rotation  = new Quaternion(0f,0f,0f,0f);}
-		if(LeftChild  != null){LeftChild.rotation  = new Quaternion(0f,0f,0f,0f);}
+		if(LeftWheel  != null){LeftWheel.rotation  = Quaternion.identity;}
+		if(LeftChild  != null){LeftChild.rotation  = Quaternion.identity;}
 	}
 }

@@ -84,9 +84,9 @@ namespace UnityEngine
 			this.w = w;
 		}
 
-		internal static Quaternion identity { get { return new Quaternion( 0, 0, 0, 1 ); } }
+		public static Quaternion identity { get { return new Quaternion( 0, 0, 0, 1 ); } }
 
-		// A zero quaternion (which the game sets) is taken as no rotation.
+		// A zero quaternion is taken as no rotation.
 		internal Quaternion Normalized()
 		{
 			float m = (float)Math.Sqrt( x * x + y * y + z * z + w * w );
@@ -212,6 +212,7 @@ namespace UnityEngine
 		public static float Sin( float f ) { return (float)Math.Sin( f ); }
 		public static float Cos( float f ) { return (float)Math.Cos( f ); }
 		public static float Sqrt( float f ) { return (float)Math.Sqrt( f ); }
+		public static float Max( float a, float b ) { return Math.Max( a, b ); }
 	}
 
 	public sealed class Random
