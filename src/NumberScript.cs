@@ -312,13 +312,17 @@ public class NumberScript : gui_control {
 	// 数字一覧　座標　変更
 	public void Number_Update( NumberData number )
 	{		
-		float fWidth = font_pos.fWidth;
+		// font_pos holds the last created row, so the row's own base comes from its first glyph.
+		GuiPosition row_pos = font_pos;
+		row_pos.fWidth = number.pos[0].fWidth + number.pos[0].fHalfSizeW;
+		row_pos.fHeight = number.pos[0].fHeight;
+		float fWidth = row_pos.fWidth;
 		
 		int iDigitNumber = number.iDigitNum;
 		
 		for( int i=0; i<iDigitNumber; i++ ) 
 		{
-			fWidth = CulcObjectPosition( i, number, font_pos, fWidth );
+			fWidth = CulcObjectPosition( i, number, row_pos, fWidth );
 			
 			NumberObjectUpdate( number.obj[i], number.pos[i].fWidth, number.pos[i].fHeight, number.pos[i].fHalfSizeW, number.pos[i].fHalfSizeH );
 		}

@@ -18,8 +18,7 @@ public class RankingData {
 		iTimeData = new int[RankingConst.iMax];
 		iRtData = new int[RankingConst.iMax];
 		
-		// A rank_num at or above the param count is replaced by RankingConst.iMax, not by the last
-		// valid index.
+		// A rank_num at or above the param count is replaced by the last table's index.
 		int iRankingNumMax = LoadRankingParam.GetRankingParamNumMax();
 		
 		if( rank_num <= 0 ) {
@@ -27,7 +26,7 @@ public class RankingData {
 		}
 		
 		if( rank_num >= iRankingNumMax ) {
-			rank_num = RankingConst.iMax;
+			rank_num = iRankingNumMax - 1;
 		}
 			
 		for( int i = 0; i < RankingConst.iMax; i++ ) {

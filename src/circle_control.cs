@@ -62,6 +62,9 @@ public class circle_control:gui_control
 		vCenterPos = GetCulcGUIPosition(fWidth,fHeight,fPosZ*1.5f);
 		
     	vTargetPos = vInitPos  = this.transform.position;
+		// The menu slides left from its start by the width of the other items, as slide_control does.
+		vStartPos = vInitPos;
+		vEndPos = vStartPos + GetCulcGUIPosition( -( fWidthHalfSize * 2.0f * ( iCircleObjNum - 1 ) ), 0.0f, fPosZ ) - GetCulcGUIPosition( 0.0f, 0.0f, fPosZ );
     	
 		// 角度は同じに
 		Quaternion rotation = this.transform.rotation;

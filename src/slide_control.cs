@@ -235,10 +235,12 @@ public class slide_control : gui_control {
 		// the first and last item positions.
 		if( Input.anyKey && bTouch ){		// スライド
 
-			bSlide = true;
-			
 			Vector2 v = TouchScript.GetTouchPosition( iTouchNo );
 			float vx    =   v.x - vTouchPos.x;			// 差分
+			// Only a press that has moved is a slide, so a tap released in place can select.
+			if( vx != 0.0f ){
+				bSlide = true;
+			}
 			Vector3 vo = GetCulcGUIPosition( 0.0f , 0.0f , fPosZ );						
 			vTargetPos  =  vInitPos + GetCulcGUIPosition( vx , 0.0f , fPosZ ) - vo;
 			
