@@ -56,6 +56,8 @@ public class AssetBundleLoad: LoadDataBase
 						AssetBundleData.SetAssetBundleData(no,www.assetBundle);
 						Output_LoadLog(2,www.url);
 					}
+					// The bundle stays loaded; only the download buffer is freed.
+					www.Dispose();
 					bNowLoad = false;
 				}
 			}

@@ -139,8 +139,8 @@ public class gui_garage : gui_control {
 		pos.fHalfSizeH = 192.0f * fWinScale/2.0f;
 
 		pos.fWidth = 192.0f * fWinScale;
-		// The name plate hangs from the lower edge of the character panel, overlapping it by 0.8
-		// of its own half height.
+		// Rows count from the top and the character panel sits on the bottom edge, so the name
+		// plate is centred 0.8 of its own half height below the panel's centre.
 		pos.fHeight = Screen.height - Chara_pos.fHalfSizeH + pos.fHalfSizeH*0.8f;
 		Vector2 uv = new Vector2(0.0f, 1.0f);
 		Vector2 size = new Vector2(0.5f, 0.25f);

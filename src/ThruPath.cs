@@ -40,7 +40,7 @@ public class ThruPath : MonoBehaviour {
         }
 
 		Vector3 next_position;
-        if ( position <= 1.0f )
+        if ( position <= 0.99f )
         {
 		  next_position = iTween.PointOnPath(waypointPositions, position + 0.01f);
         }

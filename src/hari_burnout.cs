@@ -141,9 +141,9 @@ public class hari_burnout : gui_control{
 		}else if(fTakoRotate>fRotateBestMax){		//完璧な値じゃない
 			
 			// Overshoot lowers the force rate by 1 for every 55 degrees; example: 305 gives 1 -
-			// 55/55 = 0.
+			// 55/55 = 0. The jitter above the stop gives no less than 0.
 			fTorqueRate	=	( fTakoRotate  -  fRotateBestMax ) / fTakoRotDef ;
-			fTorqueRate	=	1 - fTorqueRate;
+			fTorqueRate	=	Mathf.Max( 0.0f, 1 - fTorqueRate );
 
 			iResult		=	2;	//赤
 			cRaceData.SetBurnOutState(false);

@@ -19,7 +19,7 @@ public class hotrod_end : MonoBehaviour
 		
 		bool bRt = false;
 		
-		Transform obj = GameObject.Find("add_load_scene").transform;
+		GameObject obj = GameObject.Find("add_load_scene");
 		if( obj ) {
 			addCom = (add_racing_scene)obj.GetComponent("add_racing_scene");
 			bRt = true;

@@ -125,6 +125,9 @@ namespace UnityEngine
 			UnityPlayer.Download( www );
 			return www;
 		}
+
+		// No download buffer is held here, so there is nothing to free.
+		public void Dispose() { }
 	}
 
 	public sealed class Caching
