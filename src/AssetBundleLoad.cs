@@ -91,7 +91,7 @@ public class AssetBundleLoad: LoadDataBase
 		num = 0;
 		bNowLoad = false;
 
-		max = 33;			//アセットバンドルの数
+		max = (int)ASSET_TYPE.ASSET_MAX;			//アセットバンドルの数
 		AssetBundleData.CreateAssetBundleData();
 		
 		DbgOutPut.DebugOutPutLog("--------- Asset Load Start ---------");

@@ -78,24 +78,23 @@ public class BodyData
 		GameObject objRet	= null;
 		SYSTEM_PHASE_NO nPhase	= SaveSystemData.GetNowPhase();
 
-		// Phases 0 to 5 use garage data; in a race `no` is ignored, with slot 0 for the player and
-		// slot 7 for everyone else.
-		if( ( 0 <= (int)nPhase ) && ( (int)nPhase <= 5 ) )
+		// Phases TITLE to ENTRY use garage data; in a race `no` is ignored, with the player's body
+		// slot for the player and the enemy's for everyone else.
+		if( ( SYSTEM_PHASE_NO.TITLE <= nPhase ) && ( nPhase <= SYSTEM_PHASE_NO.ENTRY ) )
 		{
 			DbgOutPut.DebugOutPutLog("ガレージ用ロードです");
-			int	iModelNo= no;
-			objRet	= GarageData.GetObject( iModelNo ) as GameObject;
+			objRet	= GarageData.GetObject( no ) as GameObject;
 		}
 		else
 		{
 			DbgOutPut.DebugOutPutLog("レース用ロードです");
 			if( bPlayer )
 			{
-				objRet	= GameMainData.GetObject( 0) as GameObject;
+				objRet	= GameMainData.GetObject( (int)GAME_MAIN_TYPE.PLAYER_BODY ) as GameObject;
 			}
 			else
 			{
-				objRet	= GameMainData.GetObject( 7 ) as GameObject;
+				objRet	= GameMainData.GetObject( (int)GAME_MAIN_TYPE.ENEMY_BODY ) as GameObject;
 			}
 		}
 		return objRet;

@@ -3,7 +3,7 @@ using UnityEngine;
 public static class EndingData
 {
 	//ロードするデータ数
-	private const int	load_max = 1;
+	private const int	load_max = (int)ENDING_TYPE.ENDING_MAX;
 
 	//ロードさせるオブジェクトNo
 	private static int[] data_no;
@@ -24,7 +24,7 @@ public static class EndingData
 		}
 
 		//指定順で格納する
-		data_no[0] = 48;
+		data_no[(int)ENDING_TYPE.GUI_ENDING] = (int)OBJECT_TYPE.GUI_ENDING;
 	}
 
 	public static void ReleaseData()

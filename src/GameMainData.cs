@@ -2,7 +2,7 @@ using UnityEngine;
 
 public static class GameMainData
 {
-	const int load_max = 28;
+	const int load_max = (int)GAME_MAIN_TYPE.MAIN_MAX;
 	static int[] data_no;
 
 	static Object[] obj = null;
@@ -27,58 +27,57 @@ public static class GameMainData
 		int car_no = SaveSystemData.GetSelectCarNo();
 		CarModelParam car_params = LoadCarParam.GetCarModelParam(car_no);
 		
-		data_no[0] = car_params.Body;
-		data_no[1] = car_params.Enjine + 10;
-		data_no[2] = car_params.Muffler + 11;
-		// Each wheel type owns two consecutive entries from 12, so FrontWheel 2 gives 16 and 17.
-		data_no[3] = car_params.FrontWheel * 2 + 12;
-		data_no[4] = car_params.FrontWheel * 2 + 13;
-		data_no[5] = car_params.RearWheel * 2 + 12;
-		data_no[6] = car_params.RearWheel * 2 + 13;
+		data_no[(int)GAME_MAIN_TYPE.PLAYER_BODY] = car_params.Body;
+		data_no[(int)GAME_MAIN_TYPE.PLAYER_ENJINE] = car_params.Enjine + (int)OBJECT_TYPE.ENGINE_00;
+		data_no[(int)GAME_MAIN_TYPE.PLAYER_MAFFLER] = car_params.Muffler + (int)OBJECT_TYPE.MUFFLER_00;
+		// Each wheel type owns two consecutive entries from WHEEL_BL, so FrontWheel 2 gives 16 and 17.
+		data_no[(int)GAME_MAIN_TYPE.PLAYER_WHEEL_FL] = car_params.FrontWheel * 2 + (int)OBJECT_TYPE.WHEEL_BL;
+		data_no[(int)GAME_MAIN_TYPE.PLAYER_WHEEL_FR] = car_params.FrontWheel * 2 + (int)OBJECT_TYPE.WHEEL_BR;
+		data_no[(int)GAME_MAIN_TYPE.PLAYER_WHEEL_RL] = car_params.RearWheel * 2 + (int)OBJECT_TYPE.WHEEL_BL;
+		data_no[(int)GAME_MAIN_TYPE.PLAYER_WHEEL_RR] = car_params.RearWheel * 2 + (int)OBJECT_TYPE.WHEEL_BR;
 
 		// A negative part number marks no engine or muffler; -1 is the same empty value ClearData
 		// writes.
 		if( car_params.Enjine < 0 ){
-			data_no[1] = -1;
+			data_no[(int)GAME_MAIN_TYPE.PLAYER_ENJINE] = -1;
 		}
 		if( car_params.Muffler < 0 ){
-			data_no[2] = -1;
+			data_no[(int)GAME_MAIN_TYPE.PLAYER_MAFFLER] = -1;
 		}
 		
 		int enemy_no = cRaceData.GetEnemyNo();
 		CarModelParam enemy_params = LoadCarParam.GetEnemyModelParam(enemy_no);
 		
-		data_no[7]	= enemy_params.Body;
-		data_no[8]	= enemy_params.Enjine + 10;
-		data_no[9]	= enemy_params.Muffler + 11;
-		data_no[10]	= enemy_params.FrontWheel * 2 + 12;
-		data_no[11]	= enemy_params.FrontWheel * 2 + 13;
-		data_no[12]	= enemy_params.RearWheel * 2 + 12;
-		data_no[13]	= enemy_params.RearWheel * 2 + 13;
+		data_no[(int)GAME_MAIN_TYPE.ENEMY_BODY]	= enemy_params.Body;
+		data_no[(int)GAME_MAIN_TYPE.ENEMY_ENJINE]	= enemy_params.Enjine + (int)OBJECT_TYPE.ENGINE_00;
+		data_no[(int)GAME_MAIN_TYPE.ENEMY_MAFFLER]	= enemy_params.Muffler + (int)OBJECT_TYPE.MUFFLER_00;
+		data_no[(int)GAME_MAIN_TYPE.ENEMY_WHEEL_FL]	= enemy_params.FrontWheel * 2 + (int)OBJECT_TYPE.WHEEL_BL;
+		data_no[(int)GAME_MAIN_TYPE.ENEMY_WHEEL_FR]	= enemy_params.FrontWheel * 2 + (int)OBJECT_TYPE.WHEEL_BR;
+		data_no[(int)GAME_MAIN_TYPE.ENEMY_WHEEL_RL]	= enemy_params.RearWheel * 2 + (int)OBJECT_TYPE.WHEEL_BL;
+		data_no[(int)GAME_MAIN_TYPE.ENEMY_WHEEL_RR]	= enemy_params.RearWheel * 2 + (int)OBJECT_TYPE.WHEEL_BR;
 
 		//bg
-		data_no[14] = 33 + cRaceData.GetNowStageNo();
+		data_no[(int)GAME_MAIN_TYPE.STAGE] = (int)OBJECT_TYPE.STAGE_00 + cRaceData.GetNowStageNo();
 
 		//ガレージgui
-		data_no[15] = 36;
-		data_no[16] = 37;
-		data_no[17] = 38;
-		data_no[18] = 39 + cRaceData.GetNowStageNo();
+		data_no[(int)GAME_MAIN_TYPE.START] = (int)OBJECT_TYPE.ROOF_START;
+		data_no[(int)GAME_MAIN_TYPE.GOAL] = (int)OBJECT_TYPE.ROOF_GOAL;
+		data_no[(int)GAME_MAIN_TYPE.GOAL_ED] = (int)OBJECT_TYPE.ROOF_GOAL_ED;
+		data_no[(int)GAME_MAIN_TYPE.TEX_FRAG] = (int)OBJECT_TYPE.ROOF_FRAG_D + cRaceData.GetNowStageNo();
 
 		//ゲームGUI
-		data_no[19] = 42 + cRaceData.GetNowStageNo();
-		data_no[20] = 45;
-		data_no[21] = 46;
-		data_no[22] = 47;
+		data_no[(int)GAME_MAIN_TYPE.TEX_GOAL] = (int)OBJECT_TYPE.ROOF_GOAL_D + cRaceData.GetNowStageNo();
+		data_no[(int)GAME_MAIN_TYPE.GUI_BURNOUT] = (int)OBJECT_TYPE.GUI_BURNOUT;
+		data_no[(int)GAME_MAIN_TYPE.GUI_RACE] = (int)OBJECT_TYPE.GUI_RACE;
+		data_no[(int)GAME_MAIN_TYPE.GUI_RESULT] = (int)OBJECT_TYPE.GUI_RESULT;
 
-		// Slot 23 holds load_max rather than an asset number, marking the end of the data.
-		data_no[23] = load_max;		//終了データ
+		data_no[(int)GAME_MAIN_TYPE.GUI_ICON] = (int)OBJECT_TYPE.GUI_PARTS_ICON;
 		//タイヤ回転設定用
-		data_no[24] = 31;
-		data_no[25] = 24;
+		data_no[(int)GAME_MAIN_TYPE.GUI_MES] = (int)OBJECT_TYPE.GUI_MES_01;
+		data_no[(int)GAME_MAIN_TYPE.GUI_COMMON] = (int)OBJECT_TYPE.GUI_COMMON;
 
-		data_no[26] = 31;
-		data_no[27] = 26;
+		data_no[(int)GAME_MAIN_TYPE.GUI_MESSAGE] = (int)OBJECT_TYPE.GUI_MES_01;
+		data_no[(int)GAME_MAIN_TYPE.GUI_COURSE_BG] = (int)OBJECT_TYPE.GUI_COURSE_BG;
 
 		// FrontWheel must be 1 to 4, or the path arrays below are indexed out of range.
 		int wheel_no = enemy_params.FrontWheel - 1;

@@ -63,7 +63,7 @@ public static class MufflerData
 				{
 					break;									// データ数を越えるならbreak
 				}
-				byte get_data = (byte)muffler_data.bytes[iSumPos+i]; 		// データ取得 ( byteはテキスト )
+				byte get_data = muffler_data.bytes[iSumPos+i]; 		// データ取得 ( byteはテキスト )
 				// A zero byte ends the name early; a full 32-byte name has none.
 				if(get_data == 0x00)							// データurlの URLの終了 ( ' \n ' = 0x00 )
 				{
@@ -114,7 +114,7 @@ public static class MufflerData
 		if( SYSTEM_PHASE_NO.TITLE <= SaveSystemData.GetNowPhase() && SaveSystemData.GetNowPhase() <= SYSTEM_PHASE_NO.HELP)
 		{
 			//ガレージではボディパーツを除いたインデックスが取得される
-			int iMufflerIndex = no + 11; // 11 : ボディパーツの最後の配列数
+			int iMufflerIndex = no + (int)OBJECT_TYPE.MUFFLER_00;
 			// GarageDataからマフラーを取得
 			obj = GarageData.GetObject (iMufflerIndex) as GameObject;
 		}
@@ -122,9 +122,9 @@ public static class MufflerData
 		else
 		{
 			// GameMainDataからマフラーを取得 
-			obj = GameMainData.GetObject(2) as GameObject;
+			obj = GameMainData.GetObject((int)GAME_MAIN_TYPE.PLAYER_MAFFLER) as GameObject;
 		}
-		// In the race phase the result is always GameMainData slot 2, whatever no is.
+		// In the race phase the result is always the player's muffler slot, whatever no is.
 		return obj;
 	}
 

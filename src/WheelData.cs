@@ -67,7 +67,7 @@ public static class WheelData
 				break; // データ数を越えるならbreak
 			}
 			// データ取得
-			byte get_data = (byte)left_wheel_data.bytes[iSumPos+i]; // データ取得 ( byteはテキスト )
+			byte get_data = left_wheel_data.bytes[iSumPos+i]; // データ取得 ( byteはテキスト )
 			if(get_data == 0x00)// データurlの URLの終了 ( ' \n ' = 0x00 )
 			{
 				break;
@@ -116,7 +116,7 @@ public static class WheelData
 				break; // データ数を越えるならbreak
 			}
 			// データ取得
-			byte get_data = (byte)right_wheel_data.bytes[iSumPos+i]; // データ取得 ( byteはテキスト )
+			byte get_data = right_wheel_data.bytes[iSumPos+i]; // データ取得 ( byteはテキスト )
 			if(get_data == 0x00)// データurlの URLの終了 ( ' \n ' = 0x00 )
 			{
 				break;
@@ -187,7 +187,7 @@ public static class WheelData
 		{
 			if ( pos == 0 )
 			{
-				return OBJECT_TYPE.MUFFLER_MAX;
+				return OBJECT_TYPE.WHEEL_BL;
 			}
 			else
 			{
@@ -227,30 +227,30 @@ public static class WheelData
 	 */
 	public static int GetRaceWheelType (int pos_fr , int pos_lr , bool bPlayer  )
 	{
-		// Player wheels use 3 to 6 and other cars 10 to 13. pos_fr 0 picks the front pair and
-		// pos_lr 0 the left wheel; any nonzero value picks the other.
+		// Player wheels use the PLAYER_WHEEL_* slots and other cars the ENEMY_WHEEL_* ones. pos_fr 0
+		// picks the front pair and pos_lr 0 the left wheel; any nonzero value picks the other.
 		if( pos_fr == 0 )
 		{
 			if( bPlayer )
 			{
 				if(  pos_lr == 0 )
 				{
-					return 3;
+					return (int)GAME_MAIN_TYPE.PLAYER_WHEEL_FL;
 				}
 				else
 				{
-					return 4;
+					return (int)GAME_MAIN_TYPE.PLAYER_WHEEL_FR;
 				}
 			}
 			else
 			{
 				if(  pos_lr == 0 )
 				{
-					return 10;
+					return (int)GAME_MAIN_TYPE.ENEMY_WHEEL_FL;
 				}
 				else
 				{
-					return 11;
+					return (int)GAME_MAIN_TYPE.ENEMY_WHEEL_FR;
 				}
 			}
 		}
@@ -260,22 +260,22 @@ public static class WheelData
 			{
 				if(  pos_lr == 0 )
 				{
-					return 5;
+					return (int)GAME_MAIN_TYPE.PLAYER_WHEEL_RL;
 				}
 				else
 				{
-					return 6;
+					return (int)GAME_MAIN_TYPE.PLAYER_WHEEL_RR;
 				}
 			}
 			else
 			{
 				if(  pos_lr == 0 )
 				{
-					return 12;
+					return (int)GAME_MAIN_TYPE.ENEMY_WHEEL_RL;
 				}
 				else
 				{
-					return 13;
+					return (int)GAME_MAIN_TYPE.ENEMY_WHEEL_RR;
 				}
 			}
 		}
@@ -299,9 +299,8 @@ public static class WheelData
 		{
 			// ガレージ配列用の番号を求める
 			DbgOutPut.DebugOutPutLog("garage : no = " + no + " | type = " + type);
-			// The garage range here ends at PHASE_RACE_RESULT, not PHASE_GAME_OVER as for
-			// mufflers. Only no and type matter on this path; the race path uses pos_fr, type and
-			// bPlayer instead.
+			// The garage range here ends at ENTRY, not HELP as for mufflers. Only no and type matter
+			// on this path; the race path uses pos_fr, type and bPlayer instead.
 			int iTireIndex = (int)GetGarageWheelType (no , type );
 			DbgOutPut.DebugOutPutLog("garage : index = " + iTireIndex);
 			
