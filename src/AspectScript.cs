@@ -14,20 +14,18 @@ public static class AspectScript {
 	
 	public static float GetWindowScale() {
 		// Scale follows height only: a 1280 px tall screen gives 2.0 whatever the width.
-		float fScale = Screen.height/ g_fDefaultHeight;
-		return fScale;
+		return Screen.height/ g_fDefaultHeight;
 	}
 	// デフォルトのアスペクトを返す
 	public static float GetDefaultAspect()
 	{
 		// Height over width of 960x640, matching GetNowAspect, which also divides height by width.
-		return (2.0f/3.0f);
+		return (g_fDefaultHeight/g_fDefaultWidth);
 	}
 	
 	// 現在のアスペクトを返す
 	public static float GetNowAspect()
 	{
-		float fAspectServer = (float)(Screen.height)/(float)(Screen.width);
-		return fAspectServer;
+		return (float)(Screen.height)/(float)(Screen.width);
 	}
 }

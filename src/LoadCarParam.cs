@@ -21,10 +21,10 @@ public class CarModelParam
 public class CarDataParam
 {
     public int iGearMax;						// ギア数
-	public float[]	fTorqueNeutral = new float[5];	// ギアニュートラルトルク値
+	public float[]	fTorqueNeutral = new float[CarParamConst.iGearNumMax];	// ギアニュートラルトルク値
     public float	fTorqueMax;					// 最大トルク値
-	public float[]	fGearRatio = new float[5];		// ギア比率
-	public float[]	fTorqueRatio = new float[5];	// トルク倍率
+	public float[]	fGearRatio = new float[CarParamConst.iGearNumMax];		// ギア比率
+	public float[]	fTorqueRatio = new float[CarParamConst.iGearNumMax];	// トルク倍率
 	public float	fLastRatio;					// ドライブシャフト路面間比率
     /// <summary>
     /// Not read from the file; the loader derives it as 80% of fTorqueMax.
@@ -147,7 +147,7 @@ public static class LoadCarParam
 
 			// Exactly 5 values are always consumed whatever the gear count, because each record
 			// has a fixed size.
-			for (aj = 0; aj < 5; aj++)
+			for (aj = 0; aj < CarParamConst.iGearNumMax; aj++)
 			{
 				data_prm[ai].fTorqueNeutral[aj] = BitConverter.ToSingle(bndata.bytes, addr);
 				addr += 4;
@@ -157,14 +157,14 @@ public static class LoadCarParam
 			addr += 4;
 			DbgOutPut.DebugOutPutLog("fTorqueMax = "+ data_prm[ai].fTorqueMax);
 
-			for (aj = 0; aj < 5; aj++)
+			for (aj = 0; aj < CarParamConst.iGearNumMax; aj++)
 			{
 				data_prm[ai].fGearRatio[aj] = BitConverter.ToSingle(bndata.bytes, addr);	// ギア比率
 				addr += 4;
 				DbgOutPut.DebugOutPutLog("fGearRatio["+aj+"] = "+ data_prm[ai].fGearRatio[aj]);
 			}
 
-			for (aj = 0; aj < 5; aj++)
+			for (aj = 0; aj < CarParamConst.iGearNumMax; aj++)
 			{
 				data_prm[ai].fTorqueRatio[aj] = BitConverter.ToSingle(bndata.bytes, addr);	// トルク倍率
 				addr += 4;
@@ -295,7 +295,7 @@ public static class LoadCarParam
 			addr += 4;
 			DbgOutPut.DebugOutPutLog("iGearMax = "+ en_dat_prm[ai].iGearMax);
 
-			for (aj = 0; aj < 5; aj++)
+			for (aj = 0; aj < CarParamConst.iGearNumMax; aj++)
 			{
 				en_dat_prm[ai].fTorqueNeutral[aj] = BitConverter.ToSingle(bndata.bytes, addr);
 				addr += 4;
@@ -305,14 +305,14 @@ public static class LoadCarParam
 			addr += 4;
 			DbgOutPut.DebugOutPutLog("fTorqueMax = "+ en_dat_prm[ai].fTorqueMax);
 
-			for (aj = 0; aj < 5; aj++)
+			for (aj = 0; aj < CarParamConst.iGearNumMax; aj++)
 			{
 				en_dat_prm[ai].fGearRatio[aj] = BitConverter.ToSingle(bndata.bytes, addr);	// ギア比率
 				addr += 4;
 				DbgOutPut.DebugOutPutLog("fGearRatio["+aj+"] = "+ en_dat_prm[ai].fGearRatio[aj]);
 			}
 
-			for (aj = 0; aj < 5; aj++)
+			for (aj = 0; aj < CarParamConst.iGearNumMax; aj++)
 			{
 				en_dat_prm[ai].fTorqueRatio[aj] = BitConverter.ToSingle(bndata.bytes, addr);	// トルク倍率
 				addr += 4;

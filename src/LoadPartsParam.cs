@@ -76,7 +76,7 @@ public static class LoadPartsParam
 			// Parts files carry the gear fields but these are skipped. The skip still has to
 			// advance by 4 + 5*4 bytes, so that later offsets stay aligned.
 			addr += 4;	// ギア数のオフセット
-			for (aj = 0; aj < 5; aj++)
+			for (aj = 0; aj < CarParamConst.iGearNumMax; aj++)
 			{
 				addr += 4;	// Nトルク値のオフセット
 			}
@@ -85,12 +85,12 @@ public static class LoadPartsParam
 			DbgOutPut.DebugOutPutLog("fTorqueMax = "+ param[ai].fTorqueMax);
 			
 			// Skip two tables of 5 floats, 40 bytes in all.
-			for (aj = 0; aj < 5; aj++)
+			for (aj = 0; aj < CarParamConst.iGearNumMax; aj++)
 			{
 				addr += 4;	// 比率値のオフセット
 			}
 			
-			for (aj = 0; aj < 5; aj++)
+			for (aj = 0; aj < CarParamConst.iGearNumMax; aj++)
 			{
 				addr += 4;	// トルク倍率値のオフセット
 			}

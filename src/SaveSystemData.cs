@@ -149,7 +149,7 @@ public static class SaveSystemData {
 	/// </summary>
 	public static int CulcClearStageNo(int stage,int grade){
 		// 番号を計算(5で割って余りは難易度分進んでいるから)
-		return (stage * 5) + grade + 1;
+		return (stage * (int)RACE_GRADE.GRADE_MAX) + grade + 1;
 	}
 
 	// 全クリ後ステージフラグを確認するようの処理

@@ -70,52 +70,52 @@ public class loading : gui_control
 		//----------------
 		// GUIポジション設定
 		//----------------
-		pos_base.fHalfSizeW	= fTextureSize * fs * ( 280.0f / 512.0f ) * 0.5f;
+		pos_base.fHalfSizeW	= fTextureSize * fs * ( 280.0f / fTextureSize ) * 0.5f;
 		// The base half-height uses 54 texels although its UV height is 52, so it matches the dot
 		// quads and all four share one row.
-		pos_base.fHalfSizeH	= fTextureSize * fs * ( 54.0f / 512.0f ) * 0.5f;
+		pos_base.fHalfSizeH	= fTextureSize * fs * ( 54.0f / fTextureSize ) * 0.5f;
 		// Places the base centre 270 texels (scaled) left of the right screen edge, so the three
 		// dots that follow still fit on screen.
-		pos_base.fWidth		= Screen.width - fTextureSize * fs * ( 270.0f / 512.0f );
+		pos_base.fWidth		= Screen.width - fTextureSize * fs * ( 270.0f / fTextureSize );
 		// Lifts the row 96 texels (scaled) plus half its height above the bottom edge, so the
 		// whole quad stays visible.
-		pos_base.fHeight	= Screen.height - pos_base.fHalfSizeH - fTextureSize * fs * ( 96.0f / 512.0f );
+		pos_base.fHeight	= Screen.height - pos_base.fHalfSizeH - fTextureSize * fs * ( 96.0f / fTextureSize );
 
-		Vector2 uv_size	= new Vector2( 280.0f / 512.0f, 52.0f / 512.0f );
+		Vector2 uv_size	= new Vector2( 280.0f / fTextureSize, 52.0f / fTextureSize );
 		// Starts one texel in from the texture's left and top edges, so the base sample does not
 		// bleed in neighbouring edge pixels.
-		Vector2 uv_def	= new Vector2( 1.0f / 512.0f, 1.0f - ( 1.0f / 512.0f) );
+		Vector2 uv_def	= new Vector2( 1.0f / fTextureSize, 1.0f - ( 1.0f / fTextureSize) );
 
 		obj_base 	= CreateGuiPositionUV( pos_base, fPosZ, uv_size, uv_def, mat_label );
 
-		pos_tenA.fHalfSizeW	= fTextureSize * fs * ( 38.0f / 512.0f ) * 0.5f;
-		pos_tenA.fHalfSizeH	= fTextureSize * fs * ( 54.0f / 512.0f ) * 0.5f;
+		pos_tenA.fHalfSizeW	= fTextureSize * fs * ( 38.0f / fTextureSize ) * 0.5f;
+		pos_tenA.fHalfSizeH	= fTextureSize * fs * ( 54.0f / fTextureSize ) * 0.5f;
 		// Each dot's centre is the previous centre plus both half-widths, so the quads sit edge to
 		// edge to the right of the base.
 		pos_tenA.fWidth		= pos_base.fWidth + pos_base.fHalfSizeW + pos_tenA.fHalfSizeW;
 		pos_tenA.fHeight	= pos_base.fHeight; 
 
-		Vector2 uvA_size	= new Vector2( 38.0f / 512.0f, 54.0f / 512.0f );
+		Vector2 uvA_size	= new Vector2( 38.0f / fTextureSize, 54.0f / fTextureSize );
 		Vector2 uvA_def		= new Vector2( uv_size.x, 1.0f );
 
 		obj_tenA 	= CreateGuiPositionUV( pos_tenA, fPosZ, uvA_size, uvA_def, mat_label );
 
-		pos_tenB.fHalfSizeW	= fTextureSize * fs * ( 38.0f / 512.0f ) * 0.5f;
-		pos_tenB.fHalfSizeH	= fTextureSize * fs * ( 54.0f / 512.0f ) * 0.5f;
+		pos_tenB.fHalfSizeW	= fTextureSize * fs * ( 38.0f / fTextureSize ) * 0.5f;
+		pos_tenB.fHalfSizeH	= fTextureSize * fs * ( 54.0f / fTextureSize ) * 0.5f;
 		pos_tenB.fWidth		= pos_tenA.fWidth + pos_tenA.fHalfSizeW + pos_tenB.fHalfSizeW;
 		pos_tenB.fHeight	= pos_base.fHeight; 
 
-		Vector2 uvB_size	= new Vector2( 38.0f / 512.0f, 54.0f / 512.0f );
+		Vector2 uvB_size	= new Vector2( 38.0f / fTextureSize, 54.0f / fTextureSize );
 		Vector2 uvB_def		= new Vector2( uv_size.x + uvA_size.x , 1.0f );
 
 		obj_tenB 	= CreateGuiPositionUV( pos_tenB, fPosZ, uvB_size, uvB_def, mat_label );
 
-		pos_tenC.fHalfSizeW	= fTextureSize * fs * ( 38.0f / 512.0f ) * 0.5f;
-		pos_tenC.fHalfSizeH	= fTextureSize * fs * ( 54.0f / 512.0f ) * 0.5f;
+		pos_tenC.fHalfSizeW	= fTextureSize * fs * ( 38.0f / fTextureSize ) * 0.5f;
+		pos_tenC.fHalfSizeH	= fTextureSize * fs * ( 54.0f / fTextureSize ) * 0.5f;
 		pos_tenC.fWidth		= pos_tenB.fWidth + pos_tenB.fHalfSizeW + pos_tenC.fHalfSizeW;
 		pos_tenC.fHeight	= pos_base.fHeight; 
 
-		Vector2 uvC_size	= new Vector2( 38.0f / 512.0f, 54.0f / 512.0f );
+		Vector2 uvC_size	= new Vector2( 38.0f / fTextureSize, 54.0f / fTextureSize );
 		// Dot C's offset adds uvA_size.x twice; this equals A plus B only while all dot widths
 		// stay the same.
 		Vector2 uvC_def		= new Vector2( uv_size.x + uvA_size.x + uvA_size.x , 1.0f );
