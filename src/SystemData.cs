@@ -27,8 +27,8 @@ public static class SystemData{
 		
 		int[] probabilityDatas = { 5, 5, 6, 7, 7, 8, 10, 20 };
 		//	確率設定
-		int num2 = Random.Range( 1, 100 ) * Random.Range( 1, 100 ) % 100 ;
-		if( num2 < probabilityDatas[ (int)no ] ){
+		int randNo = Random.Range( 1, 100 ) * Random.Range( 1, 100 ) % 100 ;
+		if( randNo < probabilityDatas[ (int)no ] ){
 			return true;
 		}
 		return false;
@@ -40,89 +40,89 @@ public static class SystemData{
 		Random.seed		= seed;
 		
 		//	確率設定
-		int num2 = Random.Range( 1, 100 ) * Random.Range( 1, 100 ) % 100 ;
+		int randNo = Random.Range( 1, 100 ) * Random.Range( 1, 100 ) % 100 ;
 		// Default when no case matches.
 		int retNo = 1;
 		switch( no ){
 			case GET_PARTS_RATE.RATE_0:
 				// Each threshold is cumulative: 25, 50, 75 gives each of parts 2, 3 and 4 a
 				// 25-wide band, and part 1 takes 75 to 99.
-				if( num2 < 25 )							retNo = 2;								// チェック用
-				else if( num2 < 50 )					retNo = 3;								// チェック用
-				else if( num2 < 75 )					retNo = 4;								// チェック用
+				if( randNo < 25 )							retNo = 2;								// チェック用
+				else if( randNo < 50 )					retNo = 3;								// チェック用
+				else if( randNo < 75 )					retNo = 4;								// チェック用
 				else									retNo = 1;								// チェック用
 				break;
 			case GET_PARTS_RATE.RATE_A:
-				if( num2 < 10 )							retNo = 2;								// チェック用
-				else if( num2 < 20 )					retNo = 3;								// チェック用
-				else if( num2 < 30 )					retNo = 4;								// チェック用
-				else if( num2 < 45 )					retNo = 5;								// チェック用
-				else if( num2 < 60 )					retNo = 6;								// チェック用
-				else if( num2 < 75 )					retNo = 7;								// チェック用
-				else if( num2 < 90 )					retNo = 8;								// チェック用
+				if( randNo < 10 )							retNo = 2;								// チェック用
+				else if( randNo < 20 )					retNo = 3;								// チェック用
+				else if( randNo < 30 )					retNo = 4;								// チェック用
+				else if( randNo < 45 )					retNo = 5;								// チェック用
+				else if( randNo < 60 )					retNo = 6;								// チェック用
+				else if( randNo < 75 )					retNo = 7;								// チェック用
+				else if( randNo < 90 )					retNo = 8;								// チェック用
 				else									retNo = 1;								// チェック用
 				break;
 			case GET_PARTS_RATE.RATE_B:
-				if( num2 < 20 )							retNo = 6;								// チェック用
-				else if( num2 < 40 )					retNo = 7;								// チェック用
-				else if( num2 < 60 )					retNo = 8;								// チェック用
-				else if( num2 < 65 )					retNo = 9;								// チェック用
-				else if( num2 < 70 )					retNo = 10;								// チェック用
-				else if( num2 < 75 )					retNo = 11;								// チェック用
-				else if( num2 < 80 )					retNo = 12;								// チェック用
+				if( randNo < 20 )							retNo = 6;								// チェック用
+				else if( randNo < 40 )					retNo = 7;								// チェック用
+				else if( randNo < 60 )					retNo = 8;								// チェック用
+				else if( randNo < 65 )					retNo = 9;								// チェック用
+				else if( randNo < 70 )					retNo = 10;								// チェック用
+				else if( randNo < 75 )					retNo = 11;								// チェック用
+				else if( randNo < 80 )					retNo = 12;								// チェック用
 				else									retNo = 5;								// チェック用
 				break;
 			case GET_PARTS_RATE.RATE_C:
-				if( num2 < 15 )							retNo = 6;								// チェック用
-				else if( num2 < 30 )					retNo = 7;								// チェック用
-				else if( num2 < 45 )					retNo = 8;								// チェック用
-				else if( num2 < 55 )					retNo = 9;								// チェック用
-				else if( num2 < 65 )					retNo = 10;								// チェック用
-				else if( num2 < 75 )					retNo = 11;								// チェック用
-				else if( num2 < 85 )					retNo = 12;								// チェック用
+				if( randNo < 15 )							retNo = 6;								// チェック用
+				else if( randNo < 30 )					retNo = 7;								// チェック用
+				else if( randNo < 45 )					retNo = 8;								// チェック用
+				else if( randNo < 55 )					retNo = 9;								// チェック用
+				else if( randNo < 65 )					retNo = 10;								// チェック用
+				else if( randNo < 75 )					retNo = 11;								// チェック用
+				else if( randNo < 85 )					retNo = 12;								// チェック用
 				else									retNo = 5;								// チェック用
 				break;
 			case GET_PARTS_RATE.RATE_CC:
-				if( num2 < 20 )							retNo = 10;								// チェック用
-				else if( num2 < 40 )					retNo = 11;								// チェック用
-				else if( num2 < 60 )					retNo = 12;								// チェック用
-				else if( num2 < 65 )					retNo = 13;								// チェック用
-				else if( num2 < 70 )					retNo = 14;								// チェック用
-				else if( num2 < 75 )					retNo = 15;								// チェック用
-				else if( num2 < 80 )					retNo = 16;								// チェック用
+				if( randNo < 20 )							retNo = 10;								// チェック用
+				else if( randNo < 40 )					retNo = 11;								// チェック用
+				else if( randNo < 60 )					retNo = 12;								// チェック用
+				else if( randNo < 65 )					retNo = 13;								// チェック用
+				else if( randNo < 70 )					retNo = 14;								// チェック用
+				else if( randNo < 75 )					retNo = 15;								// チェック用
+				else if( randNo < 80 )					retNo = 16;								// チェック用
 				else									retNo = 9;								// チェック用
 				break;
 			case GET_PARTS_RATE.RATE_D:
-				if( num2 < 15 )							retNo = 10;								// チェック用
-				else if( num2 < 30 )					retNo = 11;								// チェック用
-				else if( num2 < 45 )					retNo = 12;								// チェック用
-				else if( num2 < 55 )					retNo = 13;								// チェック用
-				else if( num2 < 65 )					retNo = 14;								// チェック用
-				else if( num2 < 75 )					retNo = 15;								// チェック用
-				else if( num2 < 85 )					retNo = 16;								// チェック用
+				if( randNo < 15 )							retNo = 10;								// チェック用
+				else if( randNo < 30 )					retNo = 11;								// チェック用
+				else if( randNo < 45 )					retNo = 12;								// チェック用
+				else if( randNo < 55 )					retNo = 13;								// チェック用
+				else if( randNo < 65 )					retNo = 14;								// チェック用
+				else if( randNo < 75 )					retNo = 15;								// チェック用
+				else if( randNo < 85 )					retNo = 16;								// チェック用
 				else									retNo = 9;								// チェック用
 				break;
 			case GET_PARTS_RATE.RATE_E:
 				// RATE_E covers the widest range here, parts 9 to 20; part 9 gets only the top
 				// band, 95 to 99.
-				if( num2 < 5 )							retNo = 10;								// チェック用
-				else if( num2 < 10 )					retNo = 11;								// チェック用
-				else if( num2 < 15 )					retNo = 12;								// チェック用
-				else if( num2 < 25 )					retNo = 13;								// チェック用
-				else if( num2 < 35 )					retNo = 14;								// チェック用
-				else if( num2 < 45 )					retNo = 15;								// チェック用
-				else if( num2 < 55 )					retNo = 16;								// チェック用
-				else if( num2 < 65 )					retNo = 17;								// チェック用
-				else if( num2 < 75 )					retNo = 18;								// チェック用
-				else if( num2 < 85 )					retNo = 19;								// チェック用
-				else if( num2 < 95 )					retNo = 20;								// チェック用
+				if( randNo < 5 )							retNo = 10;								// チェック用
+				else if( randNo < 10 )					retNo = 11;								// チェック用
+				else if( randNo < 15 )					retNo = 12;								// チェック用
+				else if( randNo < 25 )					retNo = 13;								// チェック用
+				else if( randNo < 35 )					retNo = 14;								// チェック用
+				else if( randNo < 45 )					retNo = 15;								// チェック用
+				else if( randNo < 55 )					retNo = 16;								// チェック用
+				else if( randNo < 65 )					retNo = 17;								// チェック用
+				else if( randNo < 75 )					retNo = 18;								// チェック用
+				else if( randNo < 85 )					retNo = 19;								// チェック用
+				else if( randNo < 95 )					retNo = 20;								// チェック用
 				else									retNo = 9;								// チェック用
 				break;
 			case GET_PARTS_RATE.RATE_F:
 				// RATE_F: 10 each for parts 17, 18 and 19, and part 20 takes the remaining 70.
-				if( num2 < 10 )							retNo = 17;								// チェック用
-				else if( num2 < 20 )					retNo = 18;								// チェック用
-				else if( num2 < 30 )					retNo = 19;								// チェック用
+				if( randNo < 10 )							retNo = 17;								// チェック用
+				else if( randNo < 20 )					retNo = 18;								// チェック用
+				else if( randNo < 30 )					retNo = 19;								// チェック用
 				else									retNo = 20;								// チェック用
 				break;
 		}
@@ -135,87 +135,87 @@ public static class SystemData{
 		Random.seed		= seed;
 		
 		//	確率設定
-		int num2 = Random.Range( 1, 100 ) * Random.Range( 1, 100 ) % 100 ;
+		int randNo = Random.Range( 1, 100 ) * Random.Range( 1, 100 ) % 100 ;
 		int retNo = 1;
 		switch( no ){
 			case GET_PARTS_RATE.RATE_0:
-				if( num2 < 30 )							retNo = 2;								// チェック用
-				else if( num2 < 50 )					retNo = 3;								// チェック用
-				else if( num2 < 70 )					retNo = 4;								// チェック用
+				if( randNo < 30 )							retNo = 2;								// チェック用
+				else if( randNo < 50 )					retNo = 3;								// チェック用
+				else if( randNo < 70 )					retNo = 4;								// チェック用
 				else									retNo = 1;								// チェック用
 				break;
 			case GET_PARTS_RATE.RATE_A:
-				if( num2 < 15 )							retNo = 2;								// チェック用
-				else if( num2 < 30 )					retNo = 3;								// チェック用
-				else if( num2 < 45 )					retNo = 4;								// チェック用
-				else if( num2 < 55 )					retNo = 5;								// チェック用
-				else if( num2 < 65 )					retNo = 6;								// チェック用
-				else if( num2 < 75 )					retNo = 7;								// チェック用
-				else if( num2 < 85 )					retNo = 8;								// チェック用
+				if( randNo < 15 )							retNo = 2;								// チェック用
+				else if( randNo < 30 )					retNo = 3;								// チェック用
+				else if( randNo < 45 )					retNo = 4;								// チェック用
+				else if( randNo < 55 )					retNo = 5;								// チェック用
+				else if( randNo < 65 )					retNo = 6;								// チェック用
+				else if( randNo < 75 )					retNo = 7;								// チェック用
+				else if( randNo < 85 )					retNo = 8;								// チェック用
 				else									retNo = 1;								// チェック用
 				break;
 			case GET_PARTS_RATE.RATE_B:
-				if( num2 < 10 )							retNo = 2;								// チェック用
-				else if( num2 < 20 )					retNo = 3;								// チェック用
-				else if( num2 < 30 )					retNo = 4;								// チェック用
-				else if( num2 < 45 )					retNo = 5;								// チェック用
-				else if( num2 < 60 )					retNo = 6;								// チェック用
-				else if( num2 < 75 )					retNo = 7;								// チェック用
-				else if( num2 < 90 )					retNo = 8;								// チェック用
+				if( randNo < 10 )							retNo = 2;								// チェック用
+				else if( randNo < 20 )					retNo = 3;								// チェック用
+				else if( randNo < 30 )					retNo = 4;								// チェック用
+				else if( randNo < 45 )					retNo = 5;								// チェック用
+				else if( randNo < 60 )					retNo = 6;								// チェック用
+				else if( randNo < 75 )					retNo = 7;								// チェック用
+				else if( randNo < 90 )					retNo = 8;								// チェック用
 				else									retNo = 1;								// チェック用
 				break;
 			case GET_PARTS_RATE.RATE_C:
-				if( num2 < 5 )							retNo = 2;								// チェック用
-				else if( num2 < 10 )					retNo = 3;								// チェック用
-				else if( num2 < 15 )					retNo = 4;								// チェック用
-				else if( num2 < 30 )					retNo = 5;								// チェック用
-				else if( num2 < 45 )					retNo = 6;								// チェック用
-				else if( num2 < 60 )					retNo = 7;								// チェック用
-				else if( num2 < 75 )					retNo = 8;								// チェック用
-				else if( num2 < 80 )					retNo = 9;								// チェック用
-				else if( num2 < 85 )					retNo = 10;								// チェック用
-				else if( num2 < 90 )					retNo = 11;								// チェック用
-				else if( num2 < 95 )					retNo = 12;								// チェック用
+				if( randNo < 5 )							retNo = 2;								// チェック用
+				else if( randNo < 10 )					retNo = 3;								// チェック用
+				else if( randNo < 15 )					retNo = 4;								// チェック用
+				else if( randNo < 30 )					retNo = 5;								// チェック用
+				else if( randNo < 45 )					retNo = 6;								// チェック用
+				else if( randNo < 60 )					retNo = 7;								// チェック用
+				else if( randNo < 75 )					retNo = 8;								// チェック用
+				else if( randNo < 80 )					retNo = 9;								// チェック用
+				else if( randNo < 85 )					retNo = 10;								// チェック用
+				else if( randNo < 90 )					retNo = 11;								// チェック用
+				else if( randNo < 95 )					retNo = 12;								// チェック用
 				else									retNo = 1;								// チェック用
 				break;
 			case GET_PARTS_RATE.RATE_CC:
-				if( num2 < 5 )							retNo = 6;								// チェック用
-				else if( num2 < 10 )					retNo = 7;								// チェック用
-				else if( num2 < 15 )					retNo = 8;								// チェック用
-				else if( num2 < 35 )					retNo = 9;								// チェック用
-				else if( num2 < 55 )					retNo = 10;								// チェック用
-				else if( num2 < 75 )					retNo = 11;								// チェック用
-				else if( num2 < 95 )					retNo = 12;								// チェック用
+				if( randNo < 5 )							retNo = 6;								// チェック用
+				else if( randNo < 10 )					retNo = 7;								// チェック用
+				else if( randNo < 15 )					retNo = 8;								// チェック用
+				else if( randNo < 35 )					retNo = 9;								// チェック用
+				else if( randNo < 55 )					retNo = 10;								// チェック用
+				else if( randNo < 75 )					retNo = 11;								// チェック用
+				else if( randNo < 95 )					retNo = 12;								// チェック用
 				else									retNo = 5;								// チェック用
 				break;
 			case GET_PARTS_RATE.RATE_D:
-				if( num2 < 5 )							retNo = 6;								// チェック用
-				else if( num2 < 10 )					retNo = 7;								// チェック用
-				else if( num2 < 15 )					retNo = 8;								// チェック用
-				else if( num2 < 30 )					retNo = 9;								// チェック用
-				else if( num2 < 45 )					retNo = 10;								// チェック用
-				else if( num2 < 60 )					retNo = 11;								// チェック用
-				else if( num2 < 75 )					retNo = 12;								// チェック用
-				else if( num2 < 80 )					retNo = 13;								// チェック用
-				else if( num2 < 85 )					retNo = 14;								// チェック用
-				else if( num2 < 90 )					retNo = 15;								// チェック用
-				else if( num2 < 95 )					retNo = 16;								// チェック用
+				if( randNo < 5 )							retNo = 6;								// チェック用
+				else if( randNo < 10 )					retNo = 7;								// チェック用
+				else if( randNo < 15 )					retNo = 8;								// チェック用
+				else if( randNo < 30 )					retNo = 9;								// チェック用
+				else if( randNo < 45 )					retNo = 10;								// チェック用
+				else if( randNo < 60 )					retNo = 11;								// チェック用
+				else if( randNo < 75 )					retNo = 12;								// チェック用
+				else if( randNo < 80 )					retNo = 13;								// チェック用
+				else if( randNo < 85 )					retNo = 14;								// チェック用
+				else if( randNo < 90 )					retNo = 15;								// チェック用
+				else if( randNo < 95 )					retNo = 16;								// チェック用
 				else									retNo = 5;								// チェック用
 				break;
 			case GET_PARTS_RATE.RATE_E:
-				if( num2 < 10 )							retNo = 10;								// チェック用
-				else if( num2 < 20 )					retNo = 11;								// チェック用
-				else if( num2 < 30 )					retNo = 12;								// チェック用
-				else if( num2 < 45 )					retNo = 13;								// チェック用
-				else if( num2 < 60 )					retNo = 14;								// チェック用
-				else if( num2 < 75 )					retNo = 15;								// チェック用
-				else if( num2 < 90 )					retNo = 16;								// チェック用
+				if( randNo < 10 )							retNo = 10;								// チェック用
+				else if( randNo < 20 )					retNo = 11;								// チェック用
+				else if( randNo < 30 )					retNo = 12;								// チェック用
+				else if( randNo < 45 )					retNo = 13;								// チェック用
+				else if( randNo < 60 )					retNo = 14;								// チェック用
+				else if( randNo < 75 )					retNo = 15;								// チェック用
+				else if( randNo < 90 )					retNo = 16;								// チェック用
 				else									retNo = 9;								// チェック用
 				break;
 			case GET_PARTS_RATE.RATE_F:
-				if( num2 < 25 )							retNo = 18;								// チェック用
-				else if( num2 < 50 )					retNo = 19;								// チェック用
-				else if( num2 < 75 )					retNo = 20;								// チェック用
+				if( randNo < 25 )							retNo = 18;								// チェック用
+				else if( randNo < 50 )					retNo = 19;								// チェック用
+				else if( randNo < 75 )					retNo = 20;								// チェック用
 				else									retNo = 17;								// チェック用
 				break;
 		}
@@ -228,17 +228,17 @@ public static class SystemData{
 		Random.seed		= seed;
 		
 		//	確率設定
-		int num2 = Random.Range( 1, 100 ) * Random.Range( 1, 100 ) % 100 ;
+		int randNo = Random.Range( 1, 100 ) * Random.Range( 1, 100 ) % 100 ;
 		int retNo = 0;
 		if( no == GET_PARTS_RATE.RATE_0 ){
-			if( num2 < 40 )							retNo = 2;								// チェック用
-			else if( num2 < 50 )					retNo = 3;								// チェック用
-			else if( num2 < 60 )					retNo = 4;								// チェック用
+			if( randNo < 40 )							retNo = 2;								// チェック用
+			else if( randNo < 50 )					retNo = 3;								// チェック用
+			else if( randNo < 60 )					retNo = 4;								// チェック用
 			else									retNo = 1;								// チェック用
 		} else {
-			if( num2 < 25 )							retNo = 2;								// チェック用
-			else if( num2 < 50 )					retNo = 3;								// チェック用
-			else if( num2 < 75 )					retNo = 4;								// チェック用
+			if( randNo < 25 )							retNo = 2;								// チェック用
+			else if( randNo < 50 )					retNo = 3;								// チェック用
+			else if( randNo < 75 )					retNo = 4;								// チェック用
 			else									retNo = 1;								// チェック用
 		}
 		return retNo;
@@ -250,15 +250,15 @@ public static class SystemData{
 		Random.seed		= seed;
 		
 		//	確率設定
-		int num2 = Random.Range( 1, 100 ) * Random.Range( 1, 100 ) % 100 ;
+		int randNo = Random.Range( 1, 100 ) * Random.Range( 1, 100 ) % 100 ;
 		int retNo = 0;
 		if( no == GET_PARTS_RATE.RATE_F ){
-			if( num2 < 25 )							retNo = 2;								// チェック用
-			else if( num2 < 50 )					retNo = 3;								// チェック用
-			else if( num2 < 75 )					retNo = 4;								// チェック用
+			if( randNo < 25 )							retNo = 2;								// チェック用
+			else if( randNo < 50 )					retNo = 3;								// チェック用
+			else if( randNo < 75 )					retNo = 4;								// チェック用
 			else									retNo = 1;								// チェック用
 		}else{
-			if( num2 < 50 )							retNo = 2;								// チェック用
+			if( randNo < 50 )							retNo = 2;								// チェック用
 			else									retNo = 1;								// チェック用
 		}
 		return retNo;

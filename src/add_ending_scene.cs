@@ -16,7 +16,7 @@ public class add_ending_scene : MonoBehaviour {
 	// ------ここまで
 	
 	public void	StartBGM(){
-		audioBgm		= gameObject.AddComponent<AudioSource>() as AudioSource;
+		audioBgm		= gameObject.AddComponent<AudioSource>();
 		acBgm			= Resources.Load( "Audio/BGM/hotrod_bgm03",		typeof(AudioClip) ) as AudioClip;
 		
 		audioBgm.clip	= acBgm;
