@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class GapTests
+public class CarModelTests
 {
 	[Fact]
 	public void TheStartStateGivesTheSpinPenaltyAWheelieOrANormalStart()
