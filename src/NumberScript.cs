@@ -305,8 +305,8 @@ public class NumberScript : gui_control {
 		}
 		
 		
-		MeshFilter RptFilter = number.obj[no].GetComponent<MeshFilter>();
-		CuluGUIMeshUV( RptFilter.mesh, size, scroll );
+		MeshFilter mesh_filter = number.obj[no].GetComponent<MeshFilter>();
+		CuluGUIMeshUV( mesh_filter.mesh, size, scroll );
 	}
 	
 	// 数字一覧　座標　変更

@@ -4,15 +4,15 @@ public class RankingBoard : gui_control
 {
 	private Material ranking_mat;
 
-	private GameObject temp_obj;
-	private GuiPosition    temp_pos;
+	private GameObject board_obj;
+	private GuiPosition    board_pos;
 
 	void Start ()
 	{
 	}
 
 	/// <summary>
-	/// Call this before Proc, which uses temp_obj set by CreateObject.
+	/// Call this before Proc, which uses board_obj set by CreateObject.
 	/// </summary>
 	public void CreateRankingBoard(Vector2 vDefPos)
 	{
@@ -34,12 +34,12 @@ public class RankingBoard : gui_control
 
 		transform.gameObject.layer = LayerMask.NameToLayer("GUI");
 
-		temp_pos.fWidth = vDefPos.x;
-		temp_pos.fHeight = vDefPos.y;
+		board_pos.fWidth = vDefPos.x;
+		board_pos.fHeight = vDefPos.y;
 
 		// Half sizes of the 384x448 image: at scale 1.0 they are 192 and 224.
-		temp_pos.fHalfSizeW = (384.0f * fWindowScale) * 0.5f;
-		temp_pos.fHalfSizeH = (448.0f * fWindowScale) * 0.5f;
+		board_pos.fHalfSizeW = (384.0f * fWindowScale) * 0.5f;
+		board_pos.fHalfSizeH = (448.0f * fWindowScale) * 0.5f;
 
 		vSizeUV.x = 384.0f / SIZE;
 		vSizeUV.y = 448.0f / SIZE;
@@ -49,7 +49,7 @@ public class RankingBoard : gui_control
 		vOffsetUV.y = 1.0f - (0.0f / SIZE);
 
 
-		CreateObject(temp_obj, temp_pos, fPosZ, vSizeUV, vOffsetUV, ranking_mat);
+		CreateObject(board_obj, board_pos, fPosZ, vSizeUV, vOffsetUV, ranking_mat);
 	}
 
 
@@ -67,17 +67,17 @@ public class RankingBoard : gui_control
 
 		// Proc replaces the creation layout: at scale 1.0 the half size is 320 (not halved),
 		// placed at 60% and 55% of the screen.
-		temp_pos.fHalfSizeW = (320.0f * fWindowScale) * 1.0f;
-		temp_pos.fHalfSizeH = (320.0f * fWindowScale) * 1.0f;
+		board_pos.fHalfSizeW = (320.0f * fWindowScale) * 1.0f;
+		board_pos.fHalfSizeH = (320.0f * fWindowScale) * 1.0f;
 
-		temp_pos.fWidth = Screen.width * 0.6f;
-		temp_pos.fHeight = Screen.height * 0.55f;
+		board_pos.fWidth = Screen.width * 0.6f;
+		board_pos.fHeight = Screen.height * 0.55f;
 
-		temp_obj.transform.position = GetCulcGUIPosition(temp_pos.fWidth, temp_pos.fHeight, fPosZ);
-		temp_obj.transform.rotation = GetCulcGUIRotate();
-		temp_obj.transform.localScale = GetCulcGUIScale(temp_obj.transform.position, temp_pos.fHalfSizeW, temp_pos.fHalfSizeH, fPosZ);
+		board_obj.transform.position = GetCulcGUIPosition(board_pos.fWidth, board_pos.fHeight, fPosZ);
+		board_obj.transform.rotation = GetCulcGUIRotate();
+		board_obj.transform.localScale = GetCulcGUIScale(board_obj.transform.position, board_pos.fHalfSizeW, board_pos.fHalfSizeH, fPosZ);
 
-		DbgOutPut.DebugOutPutLog("RankingBoard	============================== " + temp_pos.fWidth);
+		DbgOutPut.DebugOutPutLog("RankingBoard	============================== " + board_pos.fWidth);
 	}
 
 	void CreateObject(GameObject gui_obj, GuiPosition gui_pos, float fOffsetZ, Vector2 vSizeUV, Vector2 vOffsetUV, Material mat)
@@ -95,8 +95,8 @@ public class RankingBoard : gui_control
 
 		gui_obj.transform.gameObject.layer = transform.gameObject.layer;
 
-		// gui_obj is a by-value parameter, so the new object reaches temp_obj only through this
+		// gui_obj is a by-value parameter, so the new object reaches board_obj only through this
 		// assignment.
-		temp_obj = gui_obj;
+		board_obj = gui_obj;
 	}
 }

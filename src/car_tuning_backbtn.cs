@@ -12,7 +12,7 @@ public class car_tuning_backbtn : gui_control {
 	//-------------
 	// GUIパラメータ
 	//-------------
-	private	GuiPosition		tunin_btn_pos;
+	private	GuiPosition		tuning_btn_pos;
 
 	//-------------
 	// オブジェクター
@@ -60,7 +60,7 @@ public class car_tuning_backbtn : gui_control {
 		// マテリアル作成
 		//-------------
 		gui_mat  = (Material)Resources.Load( "Model/fade/Materials/mat_tuning", typeof( Material ) );
-		gui_mat.mainTexture	= (Texture2D)GarageData.GetObject( 23 );
+		gui_mat.mainTexture	= (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_TUNING);
 		
 		//-------------------
 		// GUIレイヤー
@@ -70,14 +70,14 @@ public class car_tuning_backbtn : gui_control {
 		//----------------
 		// GUIポジション設定
 		//----------------
-		tunin_btn_pos.fHalfSizeW	= 200.0f * fs;
-		tunin_btn_pos.fHalfSizeH	= 48.0f * fs;
+		tuning_btn_pos.fHalfSizeW	= 200.0f * fs;
+		tuning_btn_pos.fHalfSizeH	= 48.0f * fs;
 		// Right-aligned at the screen edge. Its centre is three half-heights above the bottom,
 		// which leaves one button height of gap below it.
-		tunin_btn_pos.fWidth	= Screen.width - tunin_btn_pos.fHalfSizeW * 1.0f;
-		tunin_btn_pos.fHeight	= Screen.height - tunin_btn_pos.fHalfSizeH * 3.0f;
+		tuning_btn_pos.fWidth	= Screen.width - tuning_btn_pos.fHalfSizeW * 1.0f;
+		tuning_btn_pos.fHeight	= Screen.height - tuning_btn_pos.fHalfSizeH * 3.0f;
 		
-		tuning_btn_obj = CreateTuningBtnObject( tunin_btn_pos, fPosZ, gui_mat );
+		tuning_btn_obj = CreateTuningBtnObject( tuning_btn_pos, fPosZ, gui_mat );
 		Update_Tuning( 0 );
 
 		bEnd = false;
@@ -142,7 +142,7 @@ public class car_tuning_backbtn : gui_control {
 	{
 		int state = btn_anim.FlashAnimation();
 
-		int touch = IsGUITouch( tunin_btn_pos.fWidth, tunin_btn_pos.fHeight, tunin_btn_pos.fHalfSizeW, tunin_btn_pos.fHalfSizeH );
+		int touch = IsGUITouch( tuning_btn_pos.fWidth, tuning_btn_pos.fHeight, tuning_btn_pos.fHalfSizeW, tuning_btn_pos.fHalfSizeH );
 		if( touch >= 0 ){
 			// While touched, the highlight frame replaces the flash frame.
 			state = 2;
@@ -176,7 +176,7 @@ public class car_tuning_backbtn : gui_control {
 			//-------------
 			// ボタンチェック
 			//-------------
-			int touch_num = IsGUITouchDown( tunin_btn_pos.fWidth, tunin_btn_pos.fHeight, tunin_btn_pos.fHalfSizeW, tunin_btn_pos.fHalfSizeH );
+			int touch_num = IsGUITouchDown( tuning_btn_pos.fWidth, tuning_btn_pos.fHeight, tuning_btn_pos.fHalfSizeW, tuning_btn_pos.fHalfSizeH );
 			if( touch_num >= 0 ){
 				FadeCom.FadeOutStart( true );;
 				

@@ -79,11 +79,11 @@ public class gui_control : MonoBehaviour {
 		Vector3 camera_pos_UpOn = cameraToLookAt.ScreenToWorldPoint( vUpOn );
 		
 		//全長を計算する
-		float angle_y = Vector3.Distance( vPos, camera_pos_DownOn ) * 250;
+		float scale_x = Vector3.Distance( vPos, camera_pos_DownOn ) * 250;
 		// The GUI scale multiplies by 250 and the 3D font scale does not, so the two give
 		// different scales for the same pixel size.
-		float angle_z = Vector3.Distance( vPos, camera_pos_UpOn ) * 250;
-		return new Vector3( angle_y, angle_z, 1 );
+		float scale_y = Vector3.Distance( vPos, camera_pos_UpOn ) * 250;
+		return new Vector3( scale_x, scale_y, 1 );
 	}
 	public Vector3 GetCulc3DFontScale( Vector3 vPos, float HalfSx, float HalfSy, float PosZ )
 	{
@@ -98,9 +98,9 @@ public class gui_control : MonoBehaviour {
 		Vector3 camera_pos_UpOn = cameraToLookAt.ScreenToWorldPoint( vUpOn );
 		
 		//全長を計算する
-		float angle_y = Vector3.Distance( vPos, camera_pos_DownOn );
-		float angle_z = Vector3.Distance( vPos, camera_pos_UpOn );
-		return new Vector3( angle_y, angle_z, 1 );
+		float scale_x = Vector3.Distance( vPos, camera_pos_DownOn );
+		float scale_y = Vector3.Distance( vPos, camera_pos_UpOn );
+		return new Vector3( scale_x, scale_y, 1 );
 	}
 	/*
 	 * 回転計算
