@@ -78,10 +78,10 @@ public class gui_garage : gui_control {
 		float fWinScale = AspectScript.GetWindowScale ();
 
 		gui_mat = (Material)Resources.Load("Model/fade/Materials/mat_common", typeof(Material));
-		gui_mat.mainTexture = (Texture2D)GarageData.GetObject(24);
+		gui_mat.mainTexture = (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_COMMON);
 
 		garage_mat = (Material)Resources.Load("Model/fade/Materials/mat_garage", typeof(Material));
-		garage_mat.mainTexture = (Texture2D)GarageData.GetObject(21);
+		garage_mat.mainTexture = (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_GARAGE);
 
 		transform.gameObject.layer = LayerMask.NameToLayer ("GUI");
 
@@ -132,7 +132,7 @@ public class gui_garage : gui_control {
 		Update_HelpBtnState(0);
 
 		Material mat_com = (Material)Resources.Load("Model/fade/Materials/mat_message", typeof(Material));
-		mat_com.mainTexture = (Texture2D)GarageData.GetObject(31);
+		mat_com.mainTexture = (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_MES_01);
 
 		GuiPosition pos;
 		pos.fHalfSizeW = 384.0f * fWinScale/2.0f;
@@ -602,13 +602,13 @@ public class Help_Common : gui_control {
 		transform.gameObject.layer = LayerMask.NameToLayer ("GUI");
 		
 		gui_mat = (Material)Resources.Load("Model/fade/Materials/mat_common", typeof(Material));
-		gui_mat.mainTexture = (Texture2D)GarageData.GetObject(24);
+		gui_mat.mainTexture = (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_COMMON);
 
 		help_gui_mat = (Material)Resources.Load("Model/fade/Materials/mat_help", typeof(Material));
-		help_gui_mat.mainTexture = (Texture2D)GarageData.GetObject(29);
+		help_gui_mat.mainTexture = (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_HELP);
 		
 		help_info_mat = (Material)Resources.Load("Model/fade/Materials/mat_help_info", typeof(Material));
-		help_info_mat.mainTexture = (Texture2D)GarageData.GetObject(30);
+		help_info_mat.mainTexture = (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_HELP_INFO);
 
 		info_pos.fHalfSizeW = 405.0f * fWinScale;
 		info_pos.fHalfSizeH = 270.0f * fWinScale;
@@ -712,11 +712,11 @@ public class Help_Common : gui_control {
 
 	void BtnAnimation()
 	{
-		int anim_tbl_btn = AnimArrow.FlashAnimation();
+		int anim_arrow = AnimArrow.FlashAnimation();
 		int anim_back_to_btn = BackToBtn.FlashAnimation();
 		
-		int anim_arrow_r = anim_tbl_btn;
-		int anim_arrow_l = anim_tbl_btn;
+		int anim_arrow_r = anim_arrow;
+		int anim_arrow_l = anim_arrow;
 
 		if( bRightPush ) {
 			anim_arrow_r = 2;
@@ -839,14 +839,14 @@ public class MenuScript : gui_control {
 		float fWinScale = AspectScript.GetWindowScale();
 
 		menu_mat = (Material)Resources.Load("Model/fade/Materials/mat_common", typeof(Material));
-		menu_mat.mainTexture = (Texture2D)GarageData.GetObject(24);
+		menu_mat.mainTexture = (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_COMMON);
 		
 		transform.gameObject.layer = LayerMask.NameToLayer ("GUI");
 		
 		GuiPosition pos;
 
 		// All five tiles show the same region of the common atlas.
-		Vector2 uv = new Vector2(1.0f/fTextureSize,1.0f - 129.0f/1024.0f);
+		Vector2 uv = new Vector2(1.0f/fTextureSize,1.0f - 129.0f/fTextureSize);
 		Vector2 size = new Vector2(254.0f/fTextureSize, 94.0f/fTextureSize);
 
 		// Five tiles sit left to right along the top, each 258 scaled pixels wide; tile i is

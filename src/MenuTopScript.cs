@@ -118,7 +118,7 @@ public class MenuTopScript : gui_control
 		menu_mat	= (Material)Resources.Load( "Model/fade/Materials/mat_common", typeof(Material));
 		// The shared menu texture must be assigned before CreateTopObject, since the title plate
 		// and the slot frames sample from it.
-		menu_mat.mainTexture = (Texture)(Texture2D)GarageData.GetObject(24);
+		menu_mat.mainTexture = (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_COMMON);
 
 		//ボタンの座標と大きさの計算
 		float offset = CreateTopObject();
@@ -303,7 +303,7 @@ public class MenuTopScript : gui_control
 	{
 		//パーツアイコン、ウィンドウ用マテリアル
 		parts_mat	= (Material)Resources.Load( "Model/fade/Materials/mat_parts_icon", typeof(Material));
-		parts_mat.mainTexture = (Texture)(Texture2D)GarageData.GetObject(28);
+		parts_mat.mainTexture = (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_PARTS_ICON);
 		
 		for( int i = 0; i < iPartsNum; i++ )
 		{
@@ -373,19 +373,15 @@ public class MenuTopScript : gui_control
 			parts--;//0は見た目関係ないので追い出す
 			// After dropping 0, ids run down columns of six 160x160 cells. Example: id 8 becomes
 			// 7, so column 1, row 1, giving offset (0.15625, 0.84375).
-			int FlameX = (int)(parts / 6);
-			int FlameY = (int)(parts % 6);
+			int FlameX = parts / 6;
+			int FlameY = parts % 6;
 
 			//オフセットデータ
-			float ox = (IconSize * FlameX) / fTextureSize;
-			float oy = 1f - (IconSize * FlameY) / fTextureSize;
-			vOffsetUV.x = ox;
-			vOffsetUV.y = oy;
+			vOffsetUV.x = (IconSize * FlameX) / fTextureSize;
+			vOffsetUV.y = 1f - (IconSize * FlameY) / fTextureSize;
 			//サイズデータ
-			float sx = (IconSize) / fTextureSize;
-			float sy = (IconSize) / fTextureSize;
-			vSizeUV.x = sx;
-			vSizeUV.y = sy;
+			vSizeUV.x = (IconSize) / fTextureSize;
+			vSizeUV.y = (IconSize) / fTextureSize;
 		}
 
 		//UVの切り替え
@@ -396,7 +392,7 @@ public class MenuTopScript : gui_control
 	{
 		//ウィンドウ用マテリアル
 		turn_mat	= (Material)Resources.Load( "Model/fade/Materials/mat_tuning", typeof(Material));
-		turn_mat.mainTexture = (Texture)(Texture2D)GarageData.GetObject(23);
+		turn_mat.mainTexture = (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_TUNING);
 		
 		//ウィンドウ本体
 		remove_win_pos.fHalfSizeW		= 208f * ScScale;
@@ -457,10 +453,10 @@ public class MenuTopScript : gui_control
 	void Update_RemoveWinUV()
 	{
 		//登録
-		vSizeUV.x 	= (256f)/1024f;
-		vSizeUV.y 	= (128f)/1024f;
-		vOffsetUV.x = (0f)/1024f;
-		vOffsetUV.y = (288f)/1024f;
+		vSizeUV.x 	= (256f)/fTextureSize;
+		vSizeUV.y 	= (128f)/fTextureSize;
+		vOffsetUV.x = (0f)/fTextureSize;
+		vOffsetUV.y = (288f)/fTextureSize;
 		ChangeGuiUV( remove_win, vSizeUV, vOffsetUV );
 	}
 
@@ -470,20 +466,20 @@ public class MenuTopScript : gui_control
 	void Update_RemoveOkUV( bool push )
 	{
 		//登録
-		vSizeUV.x 	= (128f)/1024f;
-		vSizeUV.y 	= (64f)/1024f;
-		vOffsetUV.x = (0f)/1024f;
-		vOffsetUV.y = (352f)/1024f;
+		vSizeUV.x 	= (128f)/fTextureSize;
+		vSizeUV.y 	= (64f)/fTextureSize;
+		vOffsetUV.x = (0f)/fTextureSize;
+		vOffsetUV.y = (352f)/fTextureSize;
 		ChangeGuiUV( remove_ok, vSizeUV, vOffsetUV );
 	}
 
 	void Update_RemoveCanselUV( bool push )
 	{
 		//登録
-		vSizeUV.x 	= (128f)/1024f;
-		vSizeUV.y 	= (64f)/1024f;
-		vOffsetUV.x = (128f)/1024f;
-		vOffsetUV.y = (352f)/1024f;
+		vSizeUV.x 	= (128f)/fTextureSize;
+		vSizeUV.y 	= (64f)/fTextureSize;
+		vOffsetUV.x = (128f)/fTextureSize;
+		vOffsetUV.y = (352f)/fTextureSize;
 		ChangeGuiUV( remove_cansel, vSizeUV, vOffsetUV );
 	}
 

@@ -291,11 +291,11 @@ public class UpDown_slide_control:NumberListScript
 		//-----------------------------
 		// スライドの来ポジションを計算
 		//-----------------------------
-		int iGuiTouchEnv = IsGUITouchDown(fHitWidth,fHitHeight,fHitWidthSize,fHitHeightSize);
-		if ( iGuiTouchEnv >=0 ) 
+		int iHit = IsGUITouchDown(fHitWidth,fHitHeight,fHitWidthSize,fHitHeightSize);
+		if ( iHit >=0 ) 
 		{
 			bTouch = true;
-			iTouchNo = iGuiTouchEnv;
+			iTouchNo = iHit;
 			vTouchPos = TouchScript.GetTouchPosition(iTouchNo);
 		}
 		
@@ -362,8 +362,8 @@ public class UpDown_slide_control:NumberListScript
 			int iItemNo = (int)((fList_Dist/fItem_Leng)*10);
 			
 			// 選択されてるアイテムを判定
-			iSelectItemNo    = (int)((iItemNo/10));
-			int iItemNoCheck = (int)((iItemNo%10));
+			iSelectItemNo    = iItemNo/10;
+			int iItemNoCheck = iItemNo%10;
 			
 			if ( iItemNoCheck >= 5 )
 			{
@@ -399,9 +399,9 @@ public class UpDown_slide_control:NumberListScript
 			// 見やすいように全体のサイズを10して判定させている
 			iSlideItemNo = (int)((fListNow/fItem_Leng)*10);
 			
-			int iCheckItemNo = (int)((iSlideItemNo%10));
+			int iCheckItemNo = iSlideItemNo%10;
 			
-			iSlideItemNo = (int)((iSlideItemNo/10));
+			iSlideItemNo = iSlideItemNo/10;
 			if ( iCheckItemNo > 5 )
 			{
 				iSlideItemNo++;

@@ -44,7 +44,7 @@ public class car_tuning_arrow_obj : gui_control {
 		// マテリアル作成
 		//-------------
 		tuning_mat  = (Material)Resources.Load( "Model/fade/Materials/mat_tuning", typeof( Material ) );
-		tuning_mat.mainTexture	= (Texture2D)GarageData.GetObject( 23 );
+		tuning_mat.mainTexture	= (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_TUNING);
 		
 		//-------------------
 		// GUIレイヤー

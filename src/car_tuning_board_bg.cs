@@ -49,7 +49,7 @@ public class car_tuning_board_bg : gui_control {
 		// マテリアル作成
 		//-------------
 		gui_mat  = (Material)Resources.Load( "Model/fade/Materials/mat_tuning", typeof( Material ) );
-		gui_mat.mainTexture	= (Texture2D)GarageData.GetObject( 23 );
+		gui_mat.mainTexture	= (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_TUNING);
 		
 		//-------------------
 		// GUIレイヤー

@@ -28,10 +28,10 @@ public class car_tuning_character : gui_control {
 		// マテリアル作成
 		//-------------
 		Material  mat_chara  = (Material)Resources.Load( "Model/fade/Materials/mat_tuning", typeof( Material ) );
-		mat_chara.mainTexture	= (Texture2D)GarageData.GetObject( 23 );
+		mat_chara.mainTexture	= (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_TUNING);
 
 		Material mat_frame  = Resources.Load( "Model/fade/Materials/mat_message", typeof( Material ) ) as Material;
-		mat_frame.mainTexture	= (Texture2D)GarageData.GetObject( 31 );
+		mat_frame.mainTexture	= (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_MES_01);
 		
 		//-------------------
 		// GUIレイヤー
@@ -52,7 +52,7 @@ public class car_tuning_character : gui_control {
 		// キャラクター UV設定
 		//-------------
 		Vector2  uv_size	= new Vector2( 1.0f / 2.0f, 270.0f / 512.0f  );
-		Vector2  uv_def		= new Vector2( 400.0f / 1024.0f,  1.0f  );
+		Vector2  uv_def		= new Vector2( 400.0f / fTextureSize,  1.0f  );
 
 		CreateGuiPositionUV( chara_pos, fPosZ, uv_size, uv_def, mat_chara );        			// パネルモデルを作ってUV指定
 
@@ -71,8 +71,8 @@ public class car_tuning_character : gui_control {
 		//-------------
 		// メッセージ枠 UV設定
 		//-------------
-		Vector2  size_uv	= new Vector2( 510.0f / 1024.0f, 127.0f / 512.0f  );
-		Vector2  def_uv		= new Vector2( 1.0f / 1024.0f,  1.0f- ( 257.0f / 1024.0f )  );
+		Vector2  size_uv	= new Vector2( 510.0f / fTextureSize, 127.0f / 512.0f  );
+		Vector2  def_uv		= new Vector2( 1.0f / fTextureSize,  1.0f- ( 257.0f / fTextureSize )  );
 
 		// fPosZ - 1 moves the frame onto a different depth from the character, so the two quads do
 		// not share a plane.

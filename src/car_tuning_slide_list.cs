@@ -57,7 +57,7 @@ public class car_tuning_slide_list : UpDown_slide_control {
 		//---------------
 		Material  parts_mat;
 		parts_mat  = (Material)Resources.Load( "Model/fade/Materials/mat_parts", typeof( Material ) );
-		parts_mat.mainTexture	= (Texture2D)GarageData.GetObject( 22 );
+		parts_mat.mainTexture	= (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_PARTS);
 
 		for( int i = 0; i < iTuningNum; i ++ ){
 			SetSlideMaterial( i, parts_mat );

@@ -36,7 +36,7 @@ public class car_tuning_slide_setbtn : UpDown_slide_control {
 		float fScale	=	AspectScript.GetWindowScale ();
 
 		Material	material	=	(Material)Resources.Load("Model/fade/Materials/mat_tuning",typeof(Material));
-		material.mainTexture	=	(Texture2D)GarageData.GetObject(23);
+		material.mainTexture	=	(Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_TUNING);
 
 		gameObject.layer	=	LayerMask.NameToLayer("GUI");
 
@@ -137,14 +137,14 @@ public class car_tuning_slide_setbtn : UpDown_slide_control {
 
 			if(bAllNotSet){
 				// 前に戻る
-				uv	=	1 + 120f;
+				uv	=	fDefTexU + 120f;
 			}else{
 				if(TuningData.GetPartsNum(ii) <= 0){	// もう取り付けられるパーツがない
 					// green
-					uv	=	1 + 120;
+					uv	=	fDefTexU + 120;
 				}else{									// パーツをとりつけることが出来る
 					// stand
-					uv	=	1;
+					uv	=	fDefTexU;
 				}
 			}
 			SetSlideMeshUV(ii, fTexSize, fDefSizeW, fDefSizeH, uv, fDefTexV);

@@ -78,7 +78,7 @@ public class circle_control:gui_control
 			CircleObj[i].layer				= LayerMask.NameToLayer("GUI_CIRCLE");
 			
 			// マテリアル設定
-			GameObject childobj = (GameObject)CircleObj[i].transform.GetChild(0).gameObject;
+			GameObject childobj = CircleObj[i].transform.GetChild(0).gameObject;
 			childobj.layer = LayerMask.NameToLayer("GUI_CIRCLE");
 			Material material = new Material(Shader.Find("Mobile/Transparent/Vertex Color"));
 			childobj.renderer.material = material;
@@ -88,7 +88,7 @@ public class circle_control:gui_control
 			// 0 が前方で 360 / item 間隔で 回転させている
 			//-----------------------
 			
-			float fCenterAngle = ( 360.0f / iCircleObjNum ) * (float) (Mathf.PI / 180.0f); // 一つの角度
+			float fCenterAngle = ( 360.0f / iCircleObjNum ) * (Mathf.PI / 180.0f); // 一つの角度
 			Vector3 temp = new Vector3(0,0,0);
 			
 			// 回転
@@ -106,7 +106,7 @@ public class circle_control:gui_control
 	//================================================
 	public void SetCircleMenuTexture(int iChildNo,Texture TexData)
 	{
-		GameObject childobj = (GameObject)CircleObj[iChildNo].transform.GetChild(0).gameObject;
+		GameObject childobj = CircleObj[iChildNo].transform.GetChild(0).gameObject;
 		Material material = childobj.renderer.material;
 		material.SetTexture("_MainTex",TexData);
 	}
@@ -126,11 +126,11 @@ public class circle_control:gui_control
 		//-----------------------------
 		// スライドの来ポジションを計算
 		//-----------------------------
-		int iGuiTouchEnv = IsGUITouchDown(w,y,sect,h);
-		if ( iGuiTouchEnv >=0 ) 
+		int iHit = IsGUITouchDown(w,y,sect,h);
+		if ( iHit >=0 ) 
 		{
 			bTouch = true;
-			iTouchNo = iGuiTouchEnv;
+			iTouchNo = iHit;
 			vTouchPos = TouchScript.GetTouchPosition(iTouchNo);
 			fSlideCount = 0;
 		}
@@ -190,7 +190,7 @@ public class circle_control:gui_control
 		// スライド中じゃない = スライドしてない
 		if ( !bSlide && bTouch && !Input.anyKey )
 		{
-			GameObject childobj = (GameObject)CircleObj[iNo].transform.GetChild(0).gameObject;
+			GameObject childobj = CircleObj[iNo].transform.GetChild(0).gameObject;
 			Vector3 screenPos = GetCulcWorldToScreenPosition(childobj.transform.position);
 			
 			int iRet = IsTouch(screenPos.x,screenPos.y,

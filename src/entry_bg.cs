@@ -34,7 +34,7 @@ public class entry_bg : gui_control {
 
 		Vector2 vUVLeftTop = new Vector2(0.0f,0.0f);
 		vUVLeftTop.x = 0.0f;
-		vUVLeftTop.y = 1.0f-(0.0f/1024.0f) -0.001f;
+		vUVLeftTop.y = 1.0f-(0.0f/fTextureSize) -0.001f;
 
 		bg_obj = CreateGuiPositionUV(bg_pos,fPosZ,vSizeUV,vUVLeftTop, material);
 
@@ -45,7 +45,7 @@ public class entry_bg : gui_control {
 		vUVLeftTop.x = 0.0f;
 		// Strips are 320 px high, counted down from the sheet's top edge; stage 1 gives y = 1 -
 		// 0.3125 - 0.001 = 0.6865.
-		vUVLeftTop.y = 1.0f-(320.0f*iNum/1024.0f)-0.001f;
+		vUVLeftTop.y = 1.0f-(320.0f*iNum/fTextureSize)-0.001f;
 		
 		ChangeGuiUV(bg_obj,vSizeUV,vUVLeftTop);
 	}

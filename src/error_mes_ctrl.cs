@@ -43,7 +43,7 @@ public class error_mes_ctrl : gui_control
 		}
 		else 
 		{
-			mat.mainTexture = (Texture2D)GarageData.GetObject(24);
+			mat.mainTexture = (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_COMMON);
 		}
 
 		gameObject.layer = LayerMask.NameToLayer( "GUI" );
@@ -58,8 +58,8 @@ public class error_mes_ctrl : gui_control
 
 		// Takes the 680×180 pixel area offset 544 pixels in the 1024 texture, matching the box
 		// size before scaling.
-		Vector2 vUV = new Vector2(0.0f, 544.0f / 1024.0f);
-		Vector2 vSize = new Vector2( 680.0f / 1024.0f, 180.0f / 1024.0f);
+		Vector2 vUV = new Vector2(0.0f, 544.0f / fTexSize);
+		Vector2 vSize = new Vector2( 680.0f / fTexSize, 180.0f / fTexSize);
 
 		// BG
 		CreateGuiPositionUV(pos, fPosZ, vSize, vUV, mat);

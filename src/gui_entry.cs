@@ -103,16 +103,16 @@ public class gui_entry : gui_control {
 		// Resources.Load returns the shared material asset, so assigning mainTexture changes it
 		// for every object that uses the material.
 		Material MatCommon = (Material)Resources.Load("Model/fade/Materials/mat_common",typeof(Material));
-		MatCommon.mainTexture = (Texture)GarageData.GetObject(24);
+		MatCommon.mainTexture = (Texture)GarageData.GetObject((int)OBJECT_TYPE.GUI_COMMON);
 
 		Material MatCourse = (Material)Resources.Load("Model/fade/Materials/mat_course",typeof(Material));
-		MatCourse.mainTexture = (Texture)GarageData.GetObject(25);
+		MatCourse.mainTexture = (Texture)GarageData.GetObject((int)OBJECT_TYPE.GUI_COURSE);
 
 		Material MatMessage = Resources.Load("Model/fade/Materials/mat_message",typeof(Material)) as Material;
-		MatMessage.mainTexture = (Texture)GarageData.GetObject(31);
+		MatMessage.mainTexture = (Texture)GarageData.GetObject((int)OBJECT_TYPE.GUI_MES_01);
 
 		Material MatPrize = Resources.Load("Model/fade/Materials/mat_prize",typeof(Material)) as Material;
-		MatPrize.mainTexture = (Texture)GarageData.GetObject(32);
+		MatPrize.mainTexture = (Texture)GarageData.GetObject((int)OBJECT_TYPE.GUI_PRIZE);
 
 		gameObject.layer = LayerMask.NameToLayer("GUI");
 
@@ -199,9 +199,9 @@ public class gui_entry : gui_control {
 		prize_moji_pos.fHalfSizeH = 124.0f * fWindowScale * 0.5f;
 		prize_moji_pos.fWidth = (Screen.width * 0.5f) + (80.0f * fWindowScale);
 		prize_moji_pos.fHeight = (Screen.height * 0.5f) - (110.0f * fWindowScale);
-		Vector2		prize_moji_uv00 = new Vector2(0.46972656f,1.0f);
-		Vector2		prize_moji_uv01 = new Vector2(0.51464844f,0.12109375f);
-		CreateGuiPositionUV(prize_moji_pos,fPosZ + 1.0f,prize_moji_uv01,prize_moji_uv00,MatPrize);
+		Vector2		prize_moji_uv_ofs = new Vector2(0.46972656f,1.0f);
+		Vector2		prize_moji_uv_size = new Vector2(0.51464844f,0.12109375f);
+		CreateGuiPositionUV(prize_moji_pos,fPosZ + 1.0f,prize_moji_uv_size,prize_moji_uv_ofs,MatPrize);
 
 		//---------
 		GuiPosition		Get_pos = new GuiPosition();
@@ -209,9 +209,9 @@ public class gui_entry : gui_control {
 		Get_pos.fHalfSizeH = 192.0f * fWindowScale * 0.5f;
 		Get_pos.fWidth = 224.0f * fWindowScale;
 		Get_pos.fHeight = (Screen.height - Chara_pos.fHalfSizeH) + (Get_pos.fHalfSizeH * 0.8f);
-		Vector2			Get_uv00 = new Vector2(0.0f,0.5f);
-		Vector2			Get_uv01 = new Vector2(0.5f,0.25f);
-		CreateGuiPositionUV(Get_pos,fPosZ,Get_uv01,Get_uv00,MatMessage);
+		Vector2			Get_uv_ofs = new Vector2(0.0f,0.5f);
+		Vector2			Get_uv_size = new Vector2(0.5f,0.25f);
+		CreateGuiPositionUV(Get_pos,fPosZ,Get_uv_size,Get_uv_ofs,MatMessage);
 
 		//---------
 		Update_ArrowL(iStageNo);
@@ -220,167 +220,167 @@ public class gui_entry : gui_control {
 
 	//-----------------------------------
 	void ChangeCharaUV() {
-		Vector2		uv00 = new Vector2(0.0f,0.0f);
-		Vector2		uv01 = new Vector2(0.0f,0.0f);
-		uv00.x = 1.0f / fTextureSize;
+		Vector2		uv_ofs = new Vector2(0.0f,0.0f);
+		Vector2		uv_size = new Vector2(0.0f,0.0f);
+		uv_ofs.x = 1.0f / fTextureSize;
 		// Insets one texel on each side of the 512 x 540 picture, hence 510 x 538, so neighbouring
 		// atlas texels are not sampled.
-		uv00.y = 1.0f - 1.0f / fTextureSize;
-		uv01.x = 510.0f / fTextureSize;
-		uv01.y = 538.0f / fTextureSize;
+		uv_ofs.y = 1.0f - 1.0f / fTextureSize;
+		uv_size.x = 510.0f / fTextureSize;
+		uv_size.y = 538.0f / fTextureSize;
 		// ChangeGuiUV takes the UV extent before the origin. The origin's y is the top edge,
 		// written as 1 - row / 1024.
-		ChangeGuiUV(Chara_obj,uv01,uv00);
+		ChangeGuiUV(Chara_obj,uv_size,uv_ofs);
 	}
 
 	//-----------------------------------
 	void ChangeCourseUV(int iNum) {
-		Vector2		uv00 = new Vector2(0.0f,0.0f);
-		Vector2		uv01 = new Vector2(0.625f,0.125f);
-		uv00.x = 0.0f;
+		Vector2		uv_ofs = new Vector2(0.0f,0.0f);
+		Vector2		uv_size = new Vector2(0.625f,0.125f);
+		uv_ofs.x = 0.0f;
 		// Course banners are 128 px strips stacked from pixel row 540, just below the 540 px
 		// character image. Course 2 starts at row 796.
-		uv00.y = 1.0f - (540 + (128.0f * iNum)) / fTextureSize;
-		ChangeGuiUV(course_obj,uv01,uv00);
+		uv_ofs.y = 1.0f - (540 + (128.0f * iNum)) / fTextureSize;
+		ChangeGuiUV(course_obj,uv_size,uv_ofs);
 	}
 
 	//-----------------------------------
 	void ChangeGradeUV(int iNum) {
-		Vector2		uv00 = new Vector2(0.0f,0.0f);
-		Vector2		uv01 = new Vector2(0.16992188f,0.060546875f);
-		uv00.x = 0.62597656f;
+		Vector2		uv_ofs = new Vector2(0.0f,0.0f);
+		Vector2		uv_size = new Vector2(0.16992188f,0.060546875f);
+		uv_ofs.x = 0.62597656f;
 		// Grade labels are 64 px rows starting at pixel row 545.
-		uv00.y = 1.0f - (545 + (64.0f * iNum)) / fTextureSize;
-		ChangeGuiUV(grade_obj,uv01,uv00);
+		uv_ofs.y = 1.0f - (545 + (64.0f * iNum)) / fTextureSize;
+		ChangeGuiUV(grade_obj,uv_size,uv_ofs);
 	}
 
 	//-----------------------------------
 	void ChangeRightArrowUV(GameObject R_obj,int anim,bool bActive) {
-		Vector2		uv00 = new Vector2(0.0f,0.0f);
-		Vector2		uv01 = new Vector2(0.123046875f,0.123046875f);
+		Vector2		uv_ofs = new Vector2(0.0f,0.0f);
+		Vector2		uv_size = new Vector2(0.123046875f,0.123046875f);
 		if(bActive == false) {
-			uv00.x = 0.37597656f;
-			uv00.y = 0.99902344f;
+			uv_ofs.x = 0.37597656f;
+			uv_ofs.y = 0.99902344f;
 		}
 		else {
 			if(anim == 0) {
-				uv00.x = 0.12597656f;
+				uv_ofs.x = 0.12597656f;
 			}
 			else if(anim == 1) {
-				uv00.x = 0.62597656f;
+				uv_ofs.x = 0.62597656f;
 			}
 			else {
-				uv00.x = 0.87597656f;
+				uv_ofs.x = 0.87597656f;
 			}
-			uv00.y = 0.99902344f;
+			uv_ofs.y = 0.99902344f;
 		}
-		ChangeGuiUV(R_obj,uv01,uv00);
+		ChangeGuiUV(R_obj,uv_size,uv_ofs);
 	}
 
 	//-----------------------------------
 	void ChangeLeftArrowUV(GameObject L_obj,int anim,bool bActive) {
-		Vector2		uv00 = new Vector2(0.0f,0.0f);
-		Vector2		uv01 = new Vector2(0.123046875f,0.123046875f);
+		Vector2		uv_ofs = new Vector2(0.0f,0.0f);
+		Vector2		uv_size = new Vector2(0.123046875f,0.123046875f);
 		if(bActive == false) {
-			uv00.x = 0.25097656f;
-			uv00.y = 0.99902344f;
+			uv_ofs.x = 0.25097656f;
+			uv_ofs.y = 0.99902344f;
 		}
 		else {
 			if(anim == 0) {
-				uv00.x = 0.0009765625f;
+				uv_ofs.x = 0.0009765625f;
 			}
 			else if(anim == 1) {
-				uv00.x = 0.50097656f;
+				uv_ofs.x = 0.50097656f;
 			}
 			else {
-				uv00.x = 0.75097656f;
+				uv_ofs.x = 0.75097656f;
 			}
-			uv00.y = 0.99902344f;
+			uv_ofs.y = 0.99902344f;
 		}
-		ChangeGuiUV(L_obj,uv01,uv00);
+		ChangeGuiUV(L_obj,uv_size,uv_ofs);
 	}
 
 	//-----------------------------------
 	void ChangePrizeUV(int iNum) {
-		Vector2		uv00 = new Vector2(0.0f,0.0f);
-		Vector2		uv01 = new Vector2(0.15625f,0.15625f);
+		Vector2		uv_ofs = new Vector2(0.0f,0.0f);
+		Vector2		uv_size = new Vector2(0.15625f,0.15625f);
 		// Prize icons are 160 px cells in columns of six, with a 1 px border. Index 7 is column 1,
 		// row 1, so its origin is (161/1024, 1 - 161/1024).
-		uv00.x = (((iNum/6) * 160.0f) + 1.0f) / fTextureSize;
-		uv00.y = 1.0f - (((iNum%6) * 160.0f) + 1.0f) / fTextureSize;
-		ChangeGuiUV(prize_part_obj,uv01,uv00);
+		uv_ofs.x = (((iNum/6) * 160.0f) + 1.0f) / fTextureSize;
+		uv_ofs.y = 1.0f - (((iNum%6) * 160.0f) + 1.0f) / fTextureSize;
+		ChangeGuiUV(prize_part_obj,uv_size,uv_ofs);
 	}
 
 	//-----------------------------------
 	void Update_NextBtnState(int anim) {
-		Vector2		uv00 = new Vector2(0.0f,0.0f);
-		Vector2		uv01 = new Vector2(0.390625f,0.09375f);
-		uv00.x = 0.5f;
+		Vector2		uv_ofs = new Vector2(0.0f,0.0f);
+		Vector2		uv_size = new Vector2(0.390625f,0.09375f);
+		uv_ofs.x = 0.5f;
 		// Button frames are stacked 96 px apart. Frame 2 is the pressed look that BtnAnimation
 		// forces.
-		uv00.y = 1.0f - (96.0f * anim) / fTextureSize;
+		uv_ofs.y = 1.0f - (96.0f * anim) / fTextureSize;
 
-		ChangeGuiUV(race_btn_obj,uv01,uv00);
+		ChangeGuiUV(race_btn_obj,uv_size,uv_ofs);
 	}
 
 	//-----------------------------------
 	void Update_BackBtnState(int anim) {
-		Vector2		uv00 = new Vector2(0.0f,0.0f);
-		Vector2		uv01 = new Vector2(0.095703125f,0.095703125f);
-		uv00.x = (100.0f * anim) / fTextureSize;
-		uv00.x += 1.0f / fTextureSize;
-		uv00.y = 0.095703125f;
+		Vector2		uv_ofs = new Vector2(0.0f,0.0f);
+		Vector2		uv_size = new Vector2(0.095703125f,0.095703125f);
+		uv_ofs.x = (100.0f * anim) / fTextureSize;
+		uv_ofs.x += 1.0f / fTextureSize;
+		uv_ofs.y = 0.095703125f;
 
-		ChangeGuiUV(back_btn_obj,uv01,uv00);
+		ChangeGuiUV(back_btn_obj,uv_size,uv_ofs);
 	}
 
 	//-----------------------------------
 	void Update_ArrowLargeState(int anim) {
-		int		anim1 = anim;
+		int		anim_l = anim;
 		// A held arrow shows frame 2. An arrow at the end of its range shows the inactive image
 		// instead.
 		if(bPushArrowLL == true) {
-			anim1 = 2;
+			anim_l = 2;
 		}
 		if(iStageNo <= 0) {
-			ChangeLeftArrowUV(ArrowLL_obj,anim1,false);
+			ChangeLeftArrowUV(ArrowLL_obj,anim_l,false);
 		}
 		else {
-			ChangeLeftArrowUV(ArrowLL_obj,anim1,true);
+			ChangeLeftArrowUV(ArrowLL_obj,anim_l,true);
 		}
-		int		anim2 = anim;
+		int		anim_r = anim;
 		if(bPushArrowLR == true) {
-			anim2 = 2;
+			anim_r = 2;
 		}
 		if(iStageNo >= (iStageMax-1)) {
-			ChangeRightArrowUV(ArrowLR_obj,anim2,false);
+			ChangeRightArrowUV(ArrowLR_obj,anim_r,false);
 		}
 		else {
-			ChangeRightArrowUV(ArrowLR_obj,anim2,true);
+			ChangeRightArrowUV(ArrowLR_obj,anim_r,true);
 		}
 	}
 
 	//-----------------------------------
 	void Update_ArrowSmallState(int anim) {
-		int		anim1 = anim;
+		int		anim_l = anim;
 		if(bPushArrowSL == true) {
-			anim1 = 2;
+			anim_l = 2;
 		}
 		if(iGradeNo <= 0) {
-			ChangeLeftArrowUV(ArrowSL_obj,anim1,false);
+			ChangeLeftArrowUV(ArrowSL_obj,anim_l,false);
 		}
 		else {
-			ChangeLeftArrowUV(ArrowSL_obj,anim1,true);
+			ChangeLeftArrowUV(ArrowSL_obj,anim_l,true);
 		}
-		int		anim2 = anim;
+		int		anim_r = anim;
 		if(bPushArrowSR == true) {
-			anim2 = 2;
+			anim_r = 2;
 		}
 		if(iGradeNo >= (iGradeMax[iStageNo]-1)) {
-			ChangeRightArrowUV(ArrowSR_obj,anim2,false);
+			ChangeRightArrowUV(ArrowSR_obj,anim_r,false);
 		}
 		else {
-			ChangeRightArrowUV(ArrowSR_obj,anim2,true);
+			ChangeRightArrowUV(ArrowSR_obj,anim_r,true);
 		}
 	}
 

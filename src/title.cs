@@ -66,7 +66,7 @@ public class title : gui_control {
 		//----------
 		// データ読込
 		//----------
-		audioSe = (AudioSource)gameObject.AddComponent<AudioSource>();
+		audioSe = gameObject.AddComponent<AudioSource>();
 		acSe = Resources.Load( "Audio/SE/menu_ui/hotrod_se01", typeof( AudioClip ) ) as AudioClip;
 		
 		//---------------
@@ -78,7 +78,7 @@ public class title : gui_control {
 		// マテリアル作成
 		//-------------
 		Material mat_title  = (Material)Resources.Load( "Model/fade/Materials/mat_title", typeof( Material ) );
-		mat_title.mainTexture	= (Texture2D)GarageData.GetObject( 27 );
+		mat_title.mainTexture	= (Texture2D)GarageData.GetObject((int)OBJECT_TYPE.GUI_TITLE);
 
 		//-------------------
 		// GUIレイヤー
@@ -98,8 +98,8 @@ public class title : gui_control {
 		//-------------
 		Vector2  size		= new Vector2( 0.0f, 0.0f );
 		Vector2  def		= new Vector2( 0.0f, 0.0f );
-		size.x	= 960.0f / 1024.0f;
-		size.y	= 480.0f / 1024.0f;
+		size.x	= 960.0f / fTextureSize;
+		size.y	= 480.0f / fTextureSize;
 		def.x	= 0.0f;
 		def.y	= 1.0f;
 
