@@ -30,7 +30,7 @@ public class RankingBoard : gui_control
 		float          fWindowScale = AspectScript.GetWindowScale();
 
 		ranking_mat = Resources.Load("Model/fade/Materials/mat_ranking", typeof(Material)) as Material;
-		ranking_mat.mainTexture = (Texture)GameMainData.GetObject(22);
+		ranking_mat.mainTexture = (Texture)GameMainData.GetObject((int)GAME_MAIN_TYPE.GUI_RESULT);
 
 		transform.gameObject.layer = LayerMask.NameToLayer("GUI");
 

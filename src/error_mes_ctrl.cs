@@ -39,7 +39,7 @@ public class error_mes_ctrl : gui_control
 
 		if (race)
 		{
-			mat.mainTexture = (Texture2D)GameMainData.GetObject(25);
+			mat.mainTexture = (Texture2D)GameMainData.GetObject((int)GAME_MAIN_TYPE.GUI_COMMON);
 		}
 		else 
 		{
