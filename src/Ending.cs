@@ -26,7 +26,7 @@ public class Ending : gui_control {
 		ScAddEnd = (add_ending_scene) GameObject.Find( "add_load_scene" ).GetComponent( "add_ending_scene" );
 		
 		// サウンド再生用の設定★
-		audioSe			= gameObject.AddComponent<AudioSource>() as AudioSource;
+		audioSe			= gameObject.AddComponent<AudioSource>();
 		acSe			= Resources.Load( "Audio/SE/menu_ui/hotrod_se04", typeof(AudioClip) ) as AudioClip;
 		
 		float	scale = AspectScript.GetWindowScale();
@@ -34,7 +34,7 @@ public class Ending : gui_control {
 		Material	Back_material	= (Material)Resources.Load( "Model/fade/Materials/mat_ending", typeof(Material) );
 		// Overwrites the texture on the shared material asset, so every user of mat_ending sees
 		// this texture.
-		Back_material.mainTexture	= (Texture2D)EndingData.GetObject( 0 );
+		Back_material.mainTexture	= (Texture2D)EndingData.GetObject( (int)ENDING_TYPE.GUI_ENDING );
 		
 		gameObject.layer	= LayerMask.NameToLayer("GUI");
 		// Layout is on a 1280x640 base times the window scale, centred on the screen.
@@ -44,12 +44,12 @@ public class Ending : gui_control {
 		Back_pos.fHeight			= Screen.height * 0.5f;
 		Back_obj	= CreateGuiPosition( Back_pos, fPosZ, Back_material );
 
-		Vector2	Vec00 = new Vector2(0, 1);
+		Vector2	vOffsetUV = new Vector2(0, 1);
 		
 		// The UV span corresponds to a 960x480 region of the 1024-sized texture (15/16 by 15/32 of
 		// fTextureSize).
-		Vector2	Vec01 = new Vector2(15.0f/16.0f, 15.0f/32.0f);
-		ChangeGuiUV( Back_obj, Vec01, Vec00 );
+		Vector2	vSizeUV = new Vector2(15.0f/16.0f, 15.0f/32.0f);
+		ChangeGuiUV( Back_obj, vSizeUV, vOffsetUV );
 	}
 
 	// Update is called once per frame

@@ -32,7 +32,7 @@ public class ed_lose_text : gui_control
 		LoseObj.transform.parent = transform;
 		LoseObj.layer = transform.gameObject.layer;
 		LoseObj.renderer.material = Resources.Load("Model/fade/Materials/mat_result", typeof(Material)) as Material ;
-		LoseObj.renderer.material.mainTexture = (Texture)GameMainData.GetObject(22);
+		LoseObj.renderer.material.mainTexture = (Texture)GameMainData.GetObject((int)GAME_MAIN_TYPE.GUI_RESULT);
 
 		float  fWidth;
 		float  fHeight;

@@ -29,7 +29,7 @@ public class ed_winner_text : gui_control
 		WinnerObj.transform.parent = transform;	
 		WinnerObj.layer = gameObject.layer;
 		WinnerObj.renderer.material = Resources.Load("Model/fade/Materials/mat_result", typeof(Material)) as Material;
-		WinnerObj.renderer.material.mainTexture = (Texture)GameMainData.GetObject(22);
+		WinnerObj.renderer.material.mainTexture = (Texture)GameMainData.GetObject((int)GAME_MAIN_TYPE.GUI_RESULT);
 		
 		// Centered on screen; the panel is 360x320 units scaled by the window factor, halved as
 		// extents.
@@ -43,11 +43,11 @@ public class ed_winner_text : gui_control
 		WinnerObj.transform.localScale	= GetCulcGUIScale(WinnerObj.transform.position, fWinW, fWinH, fPosZ);
 		
 		// UVs select the 360x320 region of a 1024x1024 texture, e.g. 360/1024 ≈ 0.352 wide.
-		Vector2 uv1 = new Vector2(360f/1024f, 320f/1024f);
-		Vector2 uv2 = new Vector2(0f,		320f/1024f);
+		Vector2 vSizeUV = new Vector2(360f/1024f, 320f/1024f);
+		Vector2 vOffsetUV = new Vector2(0f,		320f/1024f);
 		
 		MeshFilter filter = (MeshFilter)WinnerObj.GetComponent(typeof(MeshFilter));
-		CuluGUIMeshUV(filter.mesh, uv1, uv2);
+		CuluGUIMeshUV(filter.mesh, vSizeUV, vOffsetUV);
 	}
 	
 	public void StartSe()

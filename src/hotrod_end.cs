@@ -43,13 +43,13 @@ public class hotrod_end : MonoBehaviour
 
 		// Fade部分テクスチャ貼り付け
 		Material fade = (Material)Resources.Load("Model/fade/Materials/mat_burnout", typeof(Material));
-		fade.mainTexture = (Texture)GameMainData.GetObject(20);
+		fade.mainTexture = (Texture)GameMainData.GetObject((int)GAME_MAIN_TYPE.GUI_BURNOUT);
 
 		fade		  = (Material)Resources.Load("Model/fade/Materials/mat_race", typeof(Material));
-		fade.mainTexture = (Texture)GameMainData.GetObject(21);
+		fade.mainTexture = (Texture)GameMainData.GetObject((int)GAME_MAIN_TYPE.GUI_RACE);
 
 		fade		  = (Material)Resources.Load("Model/fade/Materials/mat_message", typeof(Material));
-		fade.mainTexture = (Texture)GameMainData.GetObject(24);
+		fade.mainTexture = (Texture)GameMainData.GetObject((int)GAME_MAIN_TYPE.GUI_MES);
 	}
 
 	

@@ -87,12 +87,12 @@ public class start_ramp : anim_gui_ctrl {
             return -1;
         } else if( iState < 13 ) {
             cRaceData.SetNowRtTime( -1f );
-            return 0;
+            return (int)E_STARTSTATE.SPIN;
         } else {
             // A reaction under 0.2 seconds returns 2 instead of 1; the time is still stored.
             if( fRtTime < 0.2f ) {
                 cRaceData.SetNowRtTime( fRtTime );
-                return 2;
+                return (int)E_STARTSTATE.WILY;
             } else {
                 if( fRtTime >= 10f ) {
                     // Times of 10 seconds or more are stored as 9.9999, so the stored value stays
