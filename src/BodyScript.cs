@@ -46,50 +46,50 @@ public class BodyScript : MonoBehaviour {
         }
 
         //親(ヒエラルキー上)のオブジェクトを設定
-        Transform trnas = this.transform.GetChild( 0 );
+        Transform trans = this.transform.GetChild( 0 );
 
         //アニメーションを再生する
         switch( anim_type )
         {
             case CAR_ANIM_TYPE.BURNOUT:
-                trnas.animation.Play( "burnout" );
+                trans.animation.Play( "burnout" );
                 eNowAnimType = CAR_ANIM_TYPE.BURNOUT;
                 break;
 
             case CAR_ANIM_TYPE.NORMAL:
-                trnas.animation.Play( "normal" );
+                trans.animation.Play( "normal" );
                 eNowAnimType = CAR_ANIM_TYPE.NORMAL;
                 break;
 
             case CAR_ANIM_TYPE.SPIN:
-                trnas.animation.Play( "spin" );
+                trans.animation.Play( "spin" );
                 eNowAnimType = CAR_ANIM_TYPE.SPIN;
                 break;
 
             case CAR_ANIM_TYPE.START:
-                trnas.animation.Play( "start" );
+                trans.animation.Play( "start" );
                 eNowAnimType = CAR_ANIM_TYPE.START;
                 break;
 
             case CAR_ANIM_TYPE.STOP:
-                trnas.animation.Play( "stop" );
+                trans.animation.Play( "stop" );
                 eNowAnimType = CAR_ANIM_TYPE.STOP;
                 break;
 
             case CAR_ANIM_TYPE.WILLY:
-                trnas.animation.Play( "willy" );
+                trans.animation.Play( "willy" );
                 eNowAnimType = CAR_ANIM_TYPE.WILLY;
                 break;
 
             case CAR_ANIM_TYPE.UP:
-                trnas.animation.Play( "up" );
+                trans.animation.Play( "up" );
                 eNowAnimType = CAR_ANIM_TYPE.UP;
                 break;
 
             // An unknown type, INIT included, falls back to "normal" and records NORMAL, so INIT
             // never stays as the state after a play.
             default :
-                trnas.animation.Play( "normal" );
+                trans.animation.Play( "normal" );
                 eNowAnimType = CAR_ANIM_TYPE.NORMAL;
                 break;
         }
@@ -107,48 +107,48 @@ public class BodyScript : MonoBehaviour {
         }
 
         //親(ヒエラルキー上)のオブジェクトを設定
-        Transform trnas = this.transform.GetChild( 0 );
+        Transform trans = this.transform.GetChild( 0 );
 
         //アニメーションを再生する
         switch( anim_type )
         {
             case CAR_ANIM_TYPE.BURNOUT:
-                trnas.animation.CrossFade( "burnout" );
+                trans.animation.CrossFade( "burnout" );
                 eNowAnimType = CAR_ANIM_TYPE.BURNOUT;
                 break;
 
             case CAR_ANIM_TYPE.NORMAL:
-                trnas.animation.CrossFade( "normal" );
+                trans.animation.CrossFade( "normal" );
                 eNowAnimType = CAR_ANIM_TYPE.NORMAL;
                 break;
 
             case CAR_ANIM_TYPE.SPIN:
-                trnas.animation.CrossFade( "spin" );
+                trans.animation.CrossFade( "spin" );
                 eNowAnimType = CAR_ANIM_TYPE.SPIN;
                 break;
 
             case CAR_ANIM_TYPE.START:
-                trnas.animation.CrossFade( "start" );
+                trans.animation.CrossFade( "start" );
                 eNowAnimType = CAR_ANIM_TYPE.START;
                 break;
 
             case CAR_ANIM_TYPE.STOP:
-                trnas.animation.CrossFade( "stop" );
+                trans.animation.CrossFade( "stop" );
                 eNowAnimType = CAR_ANIM_TYPE.STOP;
                 break;
 
             case CAR_ANIM_TYPE.WILLY:
-                trnas.animation.CrossFade( "willy" );
+                trans.animation.CrossFade( "willy" );
                 eNowAnimType = CAR_ANIM_TYPE.WILLY;
                 break;
 
             case CAR_ANIM_TYPE.UP:
-                trnas.animation.CrossFade( "up" );
+                trans.animation.CrossFade( "up" );
                 eNowAnimType = CAR_ANIM_TYPE.UP;
                 break;
 
             default :
-                trnas.animation.CrossFade( "normal" );
+                trans.animation.CrossFade( "normal" );
                 eNowAnimType = CAR_ANIM_TYPE.NORMAL;
                 break;
         }

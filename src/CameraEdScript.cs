@@ -9,11 +9,9 @@ public class CameraEdScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		int iSeed;
-		iSeed = Random.Range(111111111, 999999999);
 		// Reseeds Unity's shared random generator, which also affects every other script using
 		// Random.
-		Random.seed = iSeed;
+		Random.seed = Random.Range(111111111, 999999999);
 
 		fPosY = transform.position.y;
 	}

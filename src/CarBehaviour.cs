@@ -125,7 +125,6 @@ public class CarBehaviour : Model_Set {
 		if ( ( ( int )SaveSystemData.GetNowPhase() >= ( int )SYSTEM_PHASE_NO.RACE_TOP )
 		&& ( fShiftSeCnt <= 0 ) ){
 			
-			float fUseFps				= fWheelRotRate;
 
 			
 			if ( bStart == false )
@@ -142,7 +141,7 @@ public class CarBehaviour : Model_Set {
 			else
 			{
 				// A wheel rate of 0.01 or less counts as idling.
-				if ( fUseFps <= 0.01f )
+				if ( fWheelRotRate <= 0.01f )
 				{
 					SeEngine.PlaySe( 0 );
 				}
@@ -179,9 +178,8 @@ public class CarBehaviour : Model_Set {
 			fWheelRotRate	= CulcMoveToWheelRotate( GetMoveSpeed() );
 		}
 		//	タイヤ回転
-		float	fRot		= fWheelRotRate;
 
-		float	fAnimSpeed = fRot * 360f * 133;
+		float	fAnimSpeed = fWheelRotRate * 360f * 133;
 
 		AddWheelRotation( fAnimSpeed, IsFrontWheelAnimation(), IsRearWheelAnimation() );
 	}
@@ -401,8 +399,7 @@ public class CarBehaviour : Model_Set {
 	/// 最大速度を取得します。
 	/// </summary>
 	public float GetMaxMoveSpeed(){
-		float	fCulcTmp	= CulcEnginePower( Param.fTorqueMax, Param.iGearMax );
-		return	GetTargetSpeed( fCulcTmp );
+		return	GetTargetSpeed( CulcEnginePower( Param.fTorqueMax, Param.iGearMax ) );
 	}
 
 	/// <summary>
@@ -708,8 +705,7 @@ public class CarBehaviour : Model_Set {
 
 		if ( bStart ){
 			//	エンジン静力を計算して動く
-			float fCulcTmp	= CulcEnginePower( fTorque, iGear );
-			CulcMoveSpeed( fCulcTmp );
+			CulcMoveSpeed( CulcEnginePower( fTorque, iGear ) );
 			//	前に進んでいく
 			if ( iStartState >= 0 )
 			{

@@ -7,8 +7,8 @@ public class Waypoint : MonoBehaviour, IComparable {
 	/// Name order sets route order for ThruPath.
 	/// </summary>
 	int IComparable.CompareTo(object obj) { 
-		Waypoint obj2 = (Waypoint)obj;
-		return String.Compare(name, obj2.name); 
+		Waypoint other = (Waypoint)obj;
+		return String.Compare(name, other.name); 
 	}
 	
 	public Vector3 CurrentPosition {

@@ -84,7 +84,7 @@ public class brake_press : gui_control {
 		Vector2 uv_size = new Vector2( 160.0f / fTexSize, 192.0f / fTexSize );
 		Vector2 uv_trans = new Vector2( fWidthPos / fTexSize, 1.0f - 576.0f / fTexSize );
 		
-		MeshFilter meshfilter = (MeshFilter)PressObj.GetComponent( typeof(MeshFilter) ) as MeshFilter;
+		MeshFilter meshfilter = (MeshFilter)PressObj.GetComponent( typeof(MeshFilter) );
 		CuluGUIMeshUV( meshfilter.mesh, uv_size, uv_trans );
 		
 	}

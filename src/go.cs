@@ -61,7 +61,7 @@ public class go : gui_control {
 		Vector2 uv_size = new Vector2( 512.0f / fTexSize, 256.0f / fTexSize );
 		Vector2 uv_trans = new Vector2( 0, 256.0f / fTexSize );
 
-		MeshFilter mesh_filter = (MeshFilter)Obj.GetComponent( typeof(MeshFilter) ) as MeshFilter;
+		MeshFilter mesh_filter = (MeshFilter)Obj.GetComponent( typeof(MeshFilter) );
 		CuluGUIMeshUV( mesh_filter.mesh, uv_size, uv_trans );
 		
 		// Hidden at start, so Update's first pass into Race turns it on and the count starts from

@@ -65,10 +65,10 @@ public class hari_burnout : gui_control{
 		HariObj.renderer.material		=	Resources.Load("Model/fade/Materials/mat_burnout", typeof(Material)) as Material;
 
 
-		float fTemp		=	1024f;
+		float fTexSize		=	1024f;
 		
-		Vector2 vUVmin	= new Vector2((256f/fTemp),(256f/fTemp));
-		Vector2 vUVmax	= new Vector2((768f/fTemp),1-(256f/fTemp));
+		Vector2 vUVmin	= new Vector2((256f/fTexSize),(256f/fTexSize));
+		Vector2 vUVmax	= new Vector2((768f/fTexSize),1-(256f/fTexSize));
 		
 		MeshFilter	mesh	=	(MeshFilter)HariObj.GetComponent(typeof(MeshFilter));
 		

@@ -58,7 +58,7 @@ public class nos : gui_control {
 		// The 0.0625 UV block is one 64-pixel tile of a 1024 texture: 64/1024 = 0.0625.
 		Vector2 uv_trans;uv_trans.x = 0.9375f; uv_trans.y = 0.8125f;
 
-		MeshFilter mesh_filter = (MeshFilter)NosObj.GetComponent( typeof(MeshFilter) ) as MeshFilter;
+		MeshFilter mesh_filter = (MeshFilter)NosObj.GetComponent( typeof(MeshFilter) );
 		CuluGUIMeshUV( mesh_filter.mesh, uv_size, uv_trans );
 		
 	}

@@ -52,7 +52,7 @@ public class press_pedal : gui_control {
 		Vector2 uv_size = new Vector2( 160.0f / fTexSize, 192.0f / fTexSize );
 		Vector2 uv_trans = new Vector2( 320.0f / fTexSize, 1.0f - 576.0f / fTexSize );
 		
-		MeshFilter mesh_filter = (MeshFilter)Obj.GetComponent( typeof(MeshFilter) ) as MeshFilter;
+		MeshFilter mesh_filter = (MeshFilter)Obj.GetComponent( typeof(MeshFilter) );
 		CuluGUIMeshUV( mesh_filter.mesh, uv_size, uv_trans );
 		
 		// Start hidden; SetEnable turns rendering on and off, while SetActive only decides whether

@@ -103,7 +103,7 @@ public class shift_ramp : gui_control {
 		Vector2 uv_size = new Vector2( 128.0f / fTextureSize, 64.0f / fTextureSize );
 		Vector2 uv_trans = new Vector2( 896.0f / fTextureSize, 1.0f );
 		
-		MeshFilter mesh_filter = (MeshFilter)Obj.GetComponent( typeof(MeshFilter) ) as MeshFilter;
+		MeshFilter mesh_filter = (MeshFilter)Obj.GetComponent( typeof(MeshFilter) );
 		CuluGUIMeshUV( mesh_filter.mesh, uv_size, uv_trans );
 		
 	}
@@ -116,7 +116,7 @@ public class shift_ramp : gui_control {
 		Vector2 uv_size; uv_size.x = 128.0f / fTextureSize; uv_size.y = 64.0f / fTextureSize;
 		Vector2 uv_trans; uv_trans.x = 896.0f / fTextureSize; uv_trans.y = 1.0f - 64.0f / fTextureSize;
 		
-		MeshFilter mesh_filter = (MeshFilter)Obj.GetComponent( typeof(MeshFilter) ) as MeshFilter;
+		MeshFilter mesh_filter = (MeshFilter)Obj.GetComponent( typeof(MeshFilter) );
 		CuluGUIMeshUV( mesh_filter.mesh, uv_size, uv_trans );
 		
 	}

@@ -118,7 +118,7 @@ public class shift_result : gui_control {
 		Vector2 uv_size = new Vector2( 160.0f / fTextureSize, 64.0f / fTextureSize );
 		Vector2 uv_trans = new Vector2( fx / fTextureSize, 1.0f - 512.0f / fTextureSize );
 		
-		MeshFilter mesh_filter = (MeshFilter)Obj.GetComponent( typeof(MeshFilter) ) as MeshFilter;
+		MeshFilter mesh_filter = (MeshFilter)Obj.GetComponent( typeof(MeshFilter) );
 		CuluGUIMeshUV( mesh_filter.mesh, uv_size, uv_trans );
 		
 	}

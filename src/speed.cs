@@ -14,7 +14,7 @@ public class speed : gui_control {
 	private float fWidthHalfSize;
 	private float fHeightHalfSize;
 
-	private GameObject TakoObj;
+	private GameObject SpeedObj;
 
 	//-----------------------------------
 	//  Start
@@ -39,19 +39,19 @@ public class speed : gui_control {
 		Vector3 pos = transform.position;
 		Quaternion rot = transform.rotation;
 		
-		TakoObj = (GameObject)Instantiate(Resources.Load("Model/fade/ic_fade", typeof(GameObject)), pos, rot);
+		SpeedObj = (GameObject)Instantiate(Resources.Load("Model/fade/ic_fade", typeof(GameObject)), pos, rot);
 
-		TakoObj.transform.parent = transform;
-		TakoObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-		TakoObj.layer = transform.gameObject.layer;
+		SpeedObj.transform.parent = transform;
+		SpeedObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+		SpeedObj.layer = transform.gameObject.layer;
 
-		TakoObj.renderer.material = Resources.Load("Model/fade/Materials/mat_race", typeof(Material)) as Material;
+		SpeedObj.renderer.material = Resources.Load("Model/fade/Materials/mat_race", typeof(Material)) as Material;
 
 		//  座標設定
 		Vector2 uv_size;uv_size.x = 0.25f; uv_size.y = 0.25f;
 		Vector2 uv_trans;uv_trans.x = 0.75f; uv_trans.y = 0.5f;
 
-		MeshFilter mesh_filter = (MeshFilter)TakoObj.GetComponent( typeof(MeshFilter) ) as MeshFilter;
+		MeshFilter mesh_filter = (MeshFilter)SpeedObj.GetComponent( typeof(MeshFilter) );
 		CuluGUIMeshUV( mesh_filter.mesh, uv_size, uv_trans );
 	}
 

@@ -64,7 +64,7 @@ public class speed_hari : gui_control {
 		Vector2 uv_size;uv_size.x = 0.25f; uv_size.y = 0.25f;
 		Vector2 uv_trans;uv_trans.x = 0.75f; uv_trans.y = 0.75f;
 
-		MeshFilter mesh_filter = (MeshFilter)HariObj.GetComponent( typeof(MeshFilter) ) as MeshFilter;
+		MeshFilter mesh_filter = (MeshFilter)HariObj.GetComponent( typeof(MeshFilter) );
 		CuluGUIMeshUV( mesh_filter.mesh, uv_size, uv_trans );
 		
 		//  探す

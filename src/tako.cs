@@ -31,15 +31,15 @@ public class tako : gui_control {
         TakoObj.layer = gameObject.layer;
         TakoObj.renderer.material = Resources.Load("Model/fade/Materials/mat_race",typeof(Material))as Material;
         
-        Vector2 UV03 , UV04;
+        Vector2 vSizeUV , vOffsetUV;
         // Shares the same material as the needle; only this UV pair chooses which part of the
         // texture is drawn.
-        UV03.x = 0.25f;
-        UV03.y = 0.25f;
-        UV04.x = 0.75f;
-        UV04.y = 0.25f;
+        vSizeUV.x = 0.25f;
+        vSizeUV.y = 0.25f;
+        vOffsetUV.x = 0.75f;
+        vOffsetUV.y = 0.25f;
         MeshFilter tMesh = (MeshFilter)TakoObj.GetComponent(typeof(MeshFilter));
-        CuluGUIMeshUV(tMesh.mesh , UV03 , UV04 );	// UV再計算しなおし
+        CuluGUIMeshUV(tMesh.mesh , vSizeUV , vOffsetUV );	// UV再計算しなおし
     }
 	
     // Update is called once per frame

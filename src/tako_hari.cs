@@ -38,13 +38,13 @@ public class tako_hari : gui_control {
         HariObj.layer = gameObject.layer;
         HariObj.renderer.material = Resources.Load("Model/fade/Materials/mat_race",typeof(Material))as Material;
 
-        Vector2 UV03 , UV04;
-        UV03.x = 0.25f;
-        UV03.y = 0.25f;
-        UV04.x = 0.75f;
-        UV04.y = 0.75f;
+        Vector2 vSizeUV , vOffsetUV;
+        vSizeUV.x = 0.25f;
+        vSizeUV.y = 0.25f;
+        vOffsetUV.x = 0.75f;
+        vOffsetUV.y = 0.75f;
         MeshFilter tMesh = (MeshFilter)HariObj.GetComponent(typeof(MeshFilter));
-        CuluGUIMeshUV(tMesh.mesh , UV03 , UV04 );	// UV再計算しなおし
+        CuluGUIMeshUV(tMesh.mesh , vSizeUV , vOffsetUV );	// UV再計算しなおし
 
         PlayerCom = GameObject.Find( "CarPlayer" ).GetComponent( "PlayerScript" )as PlayerScript;
     }
@@ -55,8 +55,8 @@ public class tako_hari : gui_control {
         // Example: max 100, torque 45 gives 45/90*230+60 = 175 degrees.
         float fPlayerTorqueMax = PlayerCom.GetMaxTorque() * 0.9f;
         float fPlayerTorque = PlayerCom.GetTorque();
-        float fTargetRad = fPlayerTorque /fPlayerTorqueMax * (fTakoRotMaxDef - fTakoRotDef) + fTakoRotDef;
-        float fGap = fTargetRad - fTakoRotate;
+        float fTargetRot = fPlayerTorque /fPlayerTorqueMax * (fTakoRotMaxDef - fTakoRotDef) + fTakoRotDef;
+        float fGap = fTargetRot - fTakoRotate;
         // Covers half the remaining gap each frame to smooth the movement; this does not scale
         // with frame rate.
         fTakoRotate += fGap * 0.5f;
